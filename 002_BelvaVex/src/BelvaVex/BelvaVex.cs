@@ -32,7 +32,7 @@ namespace BelvaVex{
             try{
                     string _password;
                     if (System.Configuration.settingsHandler.getSetting("userName") != ""){
-                        _password = System.Configuration.settingsHandler.getSetting("pass").Trim();
+                        _password = System.Configuration.settingsHandler.getSetting("password").Trim();
                         // A blank saved password opens the prompt. Its "-1" result is the cancel
                         // value checked next.
                         if (_password == ""){
@@ -121,7 +121,7 @@ namespace BelvaVex{
                 CriptedLocal.file = "settings.xml";
 				this.setStatusBox(status);
 				try{
-					string _password = System.Configuration.settingsHandler.getSetting("pass").Trim();
+					string _password = System.Configuration.settingsHandler.getSetting("password").Trim();
 					if (_password == ""){
 						passwordBox pass = new passwordBox();
 						_password = pass.getPassword();
@@ -200,7 +200,7 @@ namespace BelvaVex{
 			CriptedLocal.file = "settings.xml";
 			doc = new XmlDocument();
 			try{
-				string _password = System.Configuration.settingsHandler.getSetting("pass").Trim();
+				string _password = System.Configuration.settingsHandler.getSetting("password").Trim();
 				if (_password == ""){
 					passwordBox pass = new passwordBox();
 					_password = pass.getPassword();

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Starts the web service stand-in on a free port of 127.0.0.1 and points settings.xml at it.
+    /// </summary>
+    public sealed class WebService : IDisposable
+    {
+        public const string User = "merchant", Password = "secret";
+        public readonly string Url, KeepDir, OrdersFile;
+        private readonly Process process;
+
+        public WebService()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string dir = Path.Combine(Path.GetTempPath(), "ws" + Guid.NewGuid().ToString("N"));
+            KeepDir = Path.Combine(dir, "received");
+            OrdersFile = Path.Combine(dir, "orders.xml");
+            Directory.CreateDirectory(dir);
+            Url = "http://127.0.0.1:" + port + "/";
+            process = Process.Start(new ProcessStartInfo("mono",
+                string.Join(" ", Path.Combine(Application.StartupPath, "LorriZoServiceStub.exe"), port.ToString(), User, Password, OrdersFile, KeepDir))
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            process.StandardOutput.ReadLine();
+            Settings.Use("settings.xml", "userName", User, "password", Password, "webServiceURL", Url);
+        }
+
+        /// <summary>What the service was sent, as "Method: payload", in order.</summary>
+        public List<string> Received()
+        {
+            List<string> calls = new List<string>();
+            string[] files = Directory.GetFiles(KeepDir);
+            Array.Sort(files, (a, b) => int.Parse(Path.GetFileName(a).Split('-')[0]).CompareTo(int.Parse(Path.GetFileName(b).Split('-')[0])));
+            foreach (string file in files)
+                calls.Add(Path.GetFileNameWithoutExtension(file).Split('-')[1] + ": " + File.ReadAllText(file));
+            return calls;
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+        }
+    }
+
+    public static class Settings
+    {
+        /// <summary>Starts the given settings file afresh with the key/value pairs.</summary>
+        public static void Use(string file, params string[] pairs)
+        {
+            CriptedLocal.file = file;
+            File.Delete(Path.Combine(Application.StartupPath, file));
+            for (int i = 0; i < pairs.Length; i += 2)
+                CriptedLocal.AppSettings[pairs[i]] = pairs[i + 1];
+        }
+    }
+
+    /// <summary>
+    /// Answers the windows a job opens: every open form whose title matches is handed to the
+    /// action (and its text recorded) while the job runs.
+    /// </summary>
+    public sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Seen = new List<string>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public Dialogs(Func<Form, bool> handle)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in new List<Form>(OpenForms()))
+                    if (form.Visible && handle(form))
+                    {
+                        Seen.Add(form.Text + ": " + AllText(form));
+                    }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes every message box, recording its text.</summary>
+        public static Dialogs CloseMessageBoxes()
+        {
+            return new Dialogs(f => { if (f.GetType().Name != "MessageBoxForm") return false; f.Close(); return true; });
+        }
+
+        public static IEnumerable<Form> OpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        public static string AllText(Control control)
+        {
+            System.Reflection.FieldInfo message = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (message != null) return (string)message.GetValue(control);
+            string text = control is Form ? "" : control.Text + " ";
+            foreach (Control child in control.Controls) text += AllText(child);
+            return text;
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+        }
+    }
+}
