@@ -114,3 +114,46 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    /// <summary>
+    /// A QuickBooks company file in a temporary folder, named by the companyDataName setting, and
+    /// the plug-in loaded from Plugins/ as the program loads it, over a fresh QBData database.
+    /// </summary>
+    public sealed class Company
+    {
+        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "company" + Guid.NewGuid().ToString("N") + ".xml");
+        public readonly PluginManager.IPlugin Plugin;
+        public readonly RichTextBox Status = new RichTextBox();
+
+        public Company(string records)
+        {
+            File.WriteAllText(Path, "<QBCompany>" + records + "</QBCompany>");
+            Settings.Use("settings.xml", "companyDataName", Path);
+            File.Delete(System.IO.Path.Combine(Application.StartupPath, "Plugins", "QBData.mdb"));
+            System.Collections.ArrayList names, locations;
+            PluginManager.pluginManager.detectPlugins(out names, out locations);
+            Plugin = (PluginManager.IPlugin)Activator.CreateInstanceFrom((string)locations[0], "POS2NetPlugin.Plugin").Unwrap();
+            PluginManager.pluginManager.loadedPlugin = Plugin;
+            Plugin.setSatusBox(Status);
+        }
+
+        public static string Item(string id, string name, string price, params string[] extensions)
+        {
+            string ext = "";
+            for (int i = 0; i < extensions.Length; i += 2)
+                ext += "<DataExtRet><OwnerID>{E32333B4-EC34-4ff6-A36A-9071D2511FD9}</OwnerID><DataExtName>" + extensions[i] +
+                    "</DataExtName><DataExtType>STR255TYPE</DataExtType><DataExtValue>" + extensions[i + 1] + "</DataExtValue></DataExtRet>";
+            return "<ItemInventoryRet><ListID>" + id + "</ListID><Name>" + name + "</Name><FullName>" + name + "</FullName><SalesPrice>" +
+                price + "</SalesPrice><QuantityOnHand>5</QuantityOnHand>" + ext + "</ItemInventoryRet>";
+        }
+
+        public System.Xml.XmlDocument Load()
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(Path);
+            return doc;
+        }
+    }
+}

@@ -1,4 +1,3 @@
-using localSet;
 using PluginManager;
 using System.Windows.Forms;
 

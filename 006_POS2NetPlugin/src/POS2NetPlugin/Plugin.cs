@@ -601,11 +601,11 @@ namespace POS2NetPlugin
         public ArrayList getItemList() { return new ArrayList(); }
 
         /// <summary>
-        /// This overload opens EditProductDetails; the overload with editType opens Items.
+        /// This overload opens the Items window in edit mode 0, through the overload with editType.
         /// </summary>
         public Form getEditProductDetailsWindow(int filterType, ArrayList filters)
         {
-            return new EditProductDetails(filterType, filters);
+            return getEditProductDetailsWindow(filterType, filters, 0);
         }
 
         public Form getSetupWizard()
@@ -648,68 +648,68 @@ namespace POS2NetPlugin
             }
         }
 
-        public void ResetState()
+        public void method1()
         {
         }
 
-        public void Refresh()
+        public void method2()
         {
         }
 
-        public object CreateStateObject()
-        {
-            return new object();
-        }
-
-        public void ApplyValue(object obj)
-        {
-        }
-
-        public void ReleaseValue(object obj)
-        {
-        }
-
-        public object ConvertValue(object obj)
+        public object method3()
         {
             return new object();
         }
 
-        public void ApplyPair(object obj, object obj2)
+        public void method4(object obj)
+        {
+        }
+
+        public void method5(object obj)
+        {
+        }
+
+        public object method6(object obj)
+        {
+            return new object();
+        }
+
+        public void method7(object obj, object obj2)
         {
             
         }
 
-        public void ReleasePair(object obj, object obj2)
+        public void method8(object obj, object obj2)
         {
         }
 
-        public object CombinePair(object obj, object obj2)
-        {
-            return new object();
-        }
-
-        public void ApplyTriple(object obj, object obj2, object obj3)
-        {
-        }
-
-        public void ReleaseTriple(object obj, object obj2, object obj3)
-        {
-        }
-
-        public object CombineTriple(object obj, object obj2, object obj3)
+        public object method9(object obj, object obj2)
         {
             return new object();
         }
 
-        public void ApplyQuad(object obj, object obj2, object obj3, object obj4)
+        public void method10(object obj, object obj2, object obj3)
         {
         }
 
-        public void ReleaseQuad(object obj, object obj2, object obj3, object obj4)
+        public void method11(object obj, object obj2, object obj3)
         {
         }
 
-        public object CombineQuad(object obj, object obj2, object obj3, object obj4)
+        public object method12(object obj, object obj2, object obj3)
+        {
+            return new object();
+        }
+
+        public void method13(object obj, object obj2, object obj3, object obj4)
+        {
+        }
+
+        public void method14(object obj, object obj2, object obj3, object obj4)
+        {
+        }
+
+        public object method15(object obj, object obj2, object obj3, object obj4)
         {
             return new object();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Xml;
 using System.Collections;
 using System.Windows.Forms;

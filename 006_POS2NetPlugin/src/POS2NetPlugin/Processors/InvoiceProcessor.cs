@@ -1,6 +1,6 @@
 using System;
+using System.Configuration;
 using ReaderObjects;
-using tools;
 using RalriLio.Logs;
 using BusinessObjects;
 using System.Collections;
@@ -26,7 +26,7 @@ namespace POS2NetPlugin.Processors
         private QBFC5Lib.IMsgSetRequest req = null;
         private string invoiceLastID;
         private string tempLastID;
-        tools.tools t = new tools.tools();
+        POS2NetPlugin.tools t = new POS2NetPlugin.tools();
 
         /// <summary>
         /// Tax code names put on taxable and non-taxable lines.
@@ -48,7 +48,7 @@ namespace POS2NetPlugin.Processors
 
         #region "Constructors"
 
-        public InvoiceProcessor(IReader reader, ref tools.tools T)
+        public InvoiceProcessor(IReader reader, ref POS2NetPlugin.tools T)
             : base(reader, true, T)
         {
             this.t = T;

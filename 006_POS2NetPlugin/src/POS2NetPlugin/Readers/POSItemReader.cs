@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections;
 using System.Xml;
 using POSHelpers;

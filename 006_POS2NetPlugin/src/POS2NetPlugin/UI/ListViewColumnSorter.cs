@@ -1,0 +1,9 @@
+namespace POS2NetPlugin.UI
+{
+    /// <summary>
+    /// The Items window's sort state; the grid sorts its own columns.
+    /// </summary>
+    public class ListViewColumnSorter
+    {
+    }
+}
