@@ -129,6 +129,9 @@ namespace QBFC5Lib
                 foreach (XmlElement other in company.DocumentElement.SelectNodes(isItem ? "*[starts-with(local-name(), 'Item')]" : type + "Ret"))
                     if (Text(other, "Name").ToLower() == name.ToLower())
                         return "The name \"" + name + "\" of the list element is already in use.";
+            foreach (XmlElement reference in add.SelectNodes(".//ItemRef|.//CustomerRef"))
+                if (!Exists(company, reference))
+                    return "The " + reference.LocalName + " \"" + reference.InnerText + "\" in this request does not exist in QuickBooks.";
             XmlElement ret = company.CreateElement(type + "Ret");
             string id = (company.SelectNodes("//ListID|//TxnID").Count + 1).ToString("X8") + "-" + DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             ret.AppendChild(company.CreateElement(name == "" ? "TxnID" : "ListID")).InnerText = id;
@@ -147,6 +150,17 @@ namespace QBFC5Lib
             company.DocumentElement.AppendChild(ret);
             rs.AppendChild(rs.OwnerDocument.ImportNode(ret, true));
             return null;
+        }
+
+        /// <summary>A reference finds its record by ListID, or else by FullName.</summary>
+        private static bool Exists(XmlDocument company, XmlElement reference)
+        {
+            string kind = reference.LocalName == "ItemRef" ? "*[starts-with(local-name(), 'Item')]" : "CustomerRet";
+            string id = Text(reference, "ListID"), name = Text(reference, "FullName");
+            foreach (XmlElement ret in company.DocumentElement.SelectNodes(kind))
+                if (id != "" ? Text(ret, "ListID") == id : Text(ret, "FullName") == name)
+                    return true;
+            return false;
         }
 
         private static XmlElement Rename(XmlDocument doc, XmlElement element, string name)

@@ -285,7 +285,7 @@ namespace POS2NetPlugin.Processors
 
                 if (invoice.CustomerObj != null)
                 {
-                    add.CustomerRef.FullName.SetValue(invoice.CustomerObj.Name + " - WEB");
+                    add.CustomerRef.FullName.SetValue(invoice.CustomerObj.QBLastName + ", " + invoice.CustomerObj.QBFirstName + " - WEB");
                 }
                 // The lengths are the qbXML limits for ship address fields: State 21, PostalCode
                 // 13, City 31 and Addr 41.

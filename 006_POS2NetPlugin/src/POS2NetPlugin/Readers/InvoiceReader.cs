@@ -191,6 +191,7 @@ namespace POS2NetPlugin.Readers
 						catch(Exception x)
 						{
 							Log.Add(x);
+							this.currentObject = null;
 						}
 					}
 					// This releases the consumed node but leaves Count unchanged, so
