@@ -3,10 +3,9 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using NetStoreSync.NetStoreApp;
+using System.Configuration;
 using BelvaVex;
 using PluginManager;
-using PluginManager.PluginTemplates;
 
 namespace EventScheduler
 {
@@ -153,7 +152,7 @@ namespace EventScheduler
             }
             
                 // The success text is written only when runCommand returns false.
-                if (!nsh.runCommand(pluginManager.loadedPlugin.exportItems(ftpPath, options), "exportItems", true,pluginManager.loadedPlugin.getDepartments()))
+                if (nsh.runCommand(pluginManager.loadedPlugin.exportItems(ftpPath, options), "exportItems", true,pluginManager.loadedPlugin.getDepartments()))
                 {
                     this.appendText("completed.");
                     this.setTextColor(Color.Green);
@@ -191,7 +190,7 @@ namespace EventScheduler
             XmlDocument doc = new XmlDocument();
             string lastId = "";
             // Must point at the settings file before invoiceLastID is read.
-            CriptedLocal.file = pluginManager.loadedPlugin.settingsFile;
+            CriptedLocal.file = "settings.xml";
             try
             {
                 // A missing key or file lands in the empty catch and leaves lastId as "", so the
@@ -201,7 +200,7 @@ namespace EventScheduler
             catch { }
 
             // The plugin imports only when runCommand reports success and has filled doc.
-            if (nsh.runCommand("importInvoices", ref doc, lastId))
+            if (nsh.runCommand("importInvoices", out doc, lastId))
             {
                 pluginManager.loadedPlugin.importInvoices(doc);
             }
@@ -220,6 +219,9 @@ namespace EventScheduler
 
         private void eventWindow_Shown(object sender, EventArgs e)
         {
+            // A job reads the settings a job run by hand reads, not the event file the scheduler
+            // left selected.
+            CriptedLocal.file = "settings.xml";
             // Codes match the ones scheduler passes: 0 item export, 1 customer export, 2 invoice
             // import. Any other value runs nothing and leaves the window open.
             switch (eventcalled)

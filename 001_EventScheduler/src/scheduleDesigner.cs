@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Collections;
 using System.Linq;
 using System.Drawing;
@@ -7,7 +8,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
 using BelvaVex;
-using Log;
 using PluginManager;
 
 namespace EventScheduler
@@ -1106,7 +1106,7 @@ namespace EventScheduler
 
         private void saveEventToolStripMenuItem_Click(object sender, EventArgs e)
         {
-
+            btnSaveEvent_Click(sender, e);
         }
 	}
 }

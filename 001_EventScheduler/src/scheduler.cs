@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using NetStoreSync.NetStoreApp;
+using System.Configuration;
 using BelvaVex;
 using PluginManager;
 using System.Windows.Forms;
@@ -102,7 +102,7 @@ namespace EventScheduler
                 }
                 else if (CriptedLocal.AppSettings["Interval"].ToLower().Contains("hours"))
                 {
-                    interval = int.Parse(Regex.Match(CriptedLocal.AppSettings["Interval"].ToLower(), "every (.*?) hours").Groups[1].Value) * 60;
+                    interval = (int)(double.Parse(Regex.Match(CriptedLocal.AppSettings["Interval"].ToLower(), "every (.*?) hours").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) * 60);
                     restart = true;
                 }
                 else if (CriptedLocal.AppSettings["Interval"].ToLower().Equals("specific time"))
