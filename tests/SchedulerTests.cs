@@ -73,5 +73,78 @@ namespace Tests
                 Assert.StartsWith("PutCustomers: <data><CustomerData><ClientId>C1</ClientId>", sent);
             }
         }
+        private static T Control<T>(Form form, string name)
+        {
+            return (T)Field(form, name);
+        }
+
+        private static string Rows(ListView list)
+        {
+            string rows = "";
+            foreach (ListViewItem row in list.Items) rows += row.SubItems[0].Text + " | " + row.SubItems[1].Text + "\n";
+            return rows;
+        }
+
+        [Fact]
+        public void TheDesignerCreatesEditsRemovesAndFiltersEvents()
+        {
+            new Company("");
+            ClearEvents();
+            scheduleDesigner designer = new scheduleDesigner(null);
+            designer.Show();
+            Control<ToolStripMenuItem>(designer, "exportItemsAtASetIntervalToolStripMenuItem").PerformClick();
+            Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
+            Control<ToolStripMenuItem>(designer, "exportCustomersOToolStripMenuItem").PerformClick();
+            Control<MonthCalendar>(designer, "monthCalendar").SetDate(new DateTime(2026, 3, 7));
+            Control<NumericUpDown>(designer, "hour").Value = 9;
+            Control<NumericUpDown>(designer, "minutes").Value = 5;
+            Control<ComboBox>(designer, "cmbTimeofDay").Text = "PM";
+            Control<ToolStripMenuItem>(designer, "saveEventToolStripMenuItem").PerformClick();
+            Control<ToolStripMenuItem>(designer, "importInvoicesAtASetIntervalToolStripMenuItem").PerformClick();
+            Control<ComboBox>(designer, "cmbInterval").Text = "Every 2 hours";
+            Control<ComboBox>(designer, "cmbDateInterval").Text = "Every Monday";
+            Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
+            ListView list = Control<ListView>(designer, "lstEvents");
+            string[] rows = Rows(list).TrimEnd().Split('\n');
+            Array.Sort(rows);
+            Assert.Equal(new[] { "Customer Export | 3/7, 9:05 PM", "Invoice Import | Every Monday, Every 2 hours", "Item Export | Every Day, Every 10 minutes" }, rows);
+            CriptedLocal.file = "Events\\InvoiceImport2.xml";
+            Assert.Equal("Every 2 hours", CriptedLocal.AppSettings["Interval"]);
+
+            Control<ToolStripComboBox>(designer, "cmbView").SelectedIndex = 2;
+            Control<ToolStripButton>(designer, "btnRefresh").PerformClick();
+            Assert.Equal("Customer Export | 3/7, 9:05 PM\n", Rows(list));
+            list.Items[0].Selected = true;
+            Control<RadioButton>(designer, "radCustomers").Checked = true;
+            Control<NumericUpDown>(designer, "hour").Value = 10;
+            Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
+            Assert.Equal(3, Directory.GetFiles(Path.Combine(Application.StartupPath, "Events")).Length);
+            CriptedLocal.file = "Events\\CustomerExport1.xml";
+            Assert.Equal("10", CriptedLocal.AppSettings["Hour"]);
+
+            Control<ToolStripButton>(designer, "btnRefresh").PerformClick();
+            list.Items[0].Selected = true;
+            Control<ToolStripButton>(designer, "btnRemoveEvent").PerformClick();
+            Assert.Empty(list.Items);
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Events", "CustomerExport1.xml")));
+            designer.Close();
+        }
+
+        [Fact]
+        public void ClosingTheDesignerRestartsTheCycle()
+        {
+            new Company("");
+            ClearEvents();
+            scheduler cycle = new scheduler();
+            cycle.StartCycle();
+            scheduleDesigner designer = new scheduleDesigner(cycle);
+            designer.Show();
+            Control<ToolStripMenuItem>(designer, "exportCustomersAtASetIntervalToolStripMenuItem").PerformClick();
+            Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
+            designer.Close();
+            eventTimer timer = Assert.Single((eventTimer[])Field(cycle, "timers"));
+            Assert.Equal(10, (int)Field(timer, "length"));
+            cycle.StopCycle();
+        }
     }
 }

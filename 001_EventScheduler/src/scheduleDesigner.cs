@@ -893,10 +893,10 @@ namespace EventScheduler
 
 		    if (valid)
 		        {
-		        // The file number is the current row count for a new event, or the selected row's
-		        // index when editing. For example, with 3 rows and none selected, an item export
-		        // is written to ItemExport3.xml. Editing row 1 with Customers checked writes
-		        // CustomerExport1.xml.
+		        // The file number is the current row count for a new event, or the number of the
+		        // selected row's file when editing. For example, with 3 rows and none selected, an
+		        // item export is written to ItemExport3.xml. Editing the row of ItemExport1.xml
+		        // with Customers checked writes CustomerExport1.xml.
 		        string num = "0";
 		        if (lstEvents.SelectedIndices.Count == 0)
                     {
@@ -904,7 +904,7 @@ namespace EventScheduler
                     }
 		        else
                     {
-                    num = lstEvents.SelectedIndices[0].ToString();
+                    num = new string(Path.GetFileNameWithoutExtension(eventFiles[lstEvents.SelectedIndices[0]].ToString()).Where(char.IsDigit).ToArray());
                     }
 		        if (radCustomers.Checked)
 		    	    {
