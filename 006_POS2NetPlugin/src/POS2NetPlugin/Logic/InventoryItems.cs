@@ -16,7 +16,7 @@ namespace POS2NetPlugin.Logic
     public class InventoryItems
     {
         // owner id and application name used when communicating with QuickBooks
-        private const string AppID = "YOUR_APP_OWNER_ID";
+        private const string AppID = "{E32333B4-EC34-4ff6-A36A-9071D2511FD9}";
         private const string AppName = "LorriZo POS2Net";
 
         // hashtable containing all inventory items found in QBPOS.

@@ -724,15 +724,41 @@ namespace POS2NetPlugin.UI
         #region StartLoad()
         private void StartLoad()
         {
+            this.setStatusText("Current Task: Loading Product Details");
+            if (inventoryItems.LoadInventoryItems())
+                this.PrepareListView(ref inventoryItems);
+            loading = false;
+            this.enableSaveAndClose();
+            this.enableTestImages();
         }
         #endregion StartLoad()
         #region btnSaveAndClose_Click(object sender, EventArgs e)
         private void btnSaveAndClose_Click(object sender, EventArgs e)
         {
+            updateDB();
             this.Close();
         }
         private void updateDB()
         {
+            // Rows may have been sorted, so each item finds its row by the item number in column 3.
+            // Field 8 has no column and keeps its value.
+            for (int i = 0; i < inventoryItems.Count; i++)
+            {
+                InventoryItemFields item = inventoryItems[i];
+                item.PrivateField08 = item.InitialPrivateField08;
+                foreach (DataGridViewRow row in dataGridView1.Rows)
+                    if (Convert.ToString(row.Cells[3].Value) == item.Name)
+                    {
+                        item.PrivateField01 = Convert.ToString(row.Cells[6].Value);
+                        item.PrivateField02 = Convert.ToString(row.Cells[7].Value);
+                        item.PrivateField03 = Convert.ToString(row.Cells[8].Value);
+                        item.PrivateField04 = Convert.ToString(row.Cells[9].Value);
+                        item.PrivateField05 = Convert.ToString(row.Cells[10].Value);
+                        item.PrivateField06 = Convert.ToString(row.Cells[11].Value);
+                        item.PrivateField07 = Convert.ToString(row.Cells[12].Value);
+                    }
+            }
+            inventoryItems.Save();
         }
         public string escapeCharacters(string text)
         {
@@ -826,7 +852,9 @@ namespace POS2NetPlugin.UI
         #region AddListItem(InventoryItemFields itemX)
         private void AddListItem(InventoryItemFields itemX)
         {
-    
+            this.dataGridAdd(new string[] { itemX.FullName, "", "", itemX.Name, "", "",
+                itemX.InitialPrivateField01, itemX.InitialPrivateField02, itemX.InitialPrivateField03, itemX.InitialPrivateField04,
+                itemX.InitialPrivateField05, itemX.InitialPrivateField06, itemX.InitialPrivateField07, "", "" });
         }
         #endregion AddListItem(InventoryItemFields itemX)
         #region Image URL tests
