@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections;
+using System.Configuration;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -455,6 +456,8 @@ namespace PageGen
                 itemarray = (string[])de.Value;
                 string something = itemarray[37];
                 string somethingElse = itemarray[38];
+                // An item whose page was never generated has no page file name or time.
+                if (something == "" || somethingElse == "") newItems.Add(itemarray[0]);
             }
             return newItems;
         }
@@ -565,6 +568,7 @@ namespace PageGen
             {
                 CriptedLocal.file = "QBPOSSettings.xml";
                 Hashtable hashDepartments = PluginManager.pluginManager.loadedPlugin.getHashDepartments();
+                CriptedLocal.file = "settings.xml";
                 categoryList += @"<UL>";
                 foreach (DictionaryEntry de in departments)
                 {
@@ -621,8 +625,9 @@ namespace PageGen
                     case "Code":
                         return itemArray[8];
                     case "Price":
-                        // An empty price field gives "$" alone.
-                        return "$"+itemArray[20];
+                        // An empty price field gives "$" alone. The value is used as a Regex
+                        // replacement, where "$$" stands for "$" ("$0.10" would put back the match).
+                        return "$$"+itemArray[20];
                     case "Description":
                         return itemArray[2];
                     case "Category":
@@ -687,6 +692,7 @@ namespace PageGen
 
         private string markUpPage(string template, ArrayList itemCodes)
         {
+            CriptedLocal.file = "settings.xml";
             template = System.Text.RegularExpressions.Regex.Replace(template, @"<\!--STATIC--", "");
             template = System.Text.RegularExpressions.Regex.Replace(template, @"<\!--\/STATIC-->", "");
             // Without (?s), a DYNAMIC block is removed only when it opens and closes on the same
@@ -1065,8 +1071,8 @@ namespace PageGen
 
         private void chkAbout_CheckedChanged(object sender, EventArgs e)
         {
-            // generatePageTree and generateCategoryList leave CriptedLocal.file at
-            // QBPOSSettings.xml, so settings.xml is selected again before companyName is read.
+            // generatePageTree leaves CriptedLocal.file at QBPOSSettings.xml, so settings.xml is
+            // selected again before companyName is read.
             // getTemplate and getItemCodes recognise the key "about". The company name goes into
             // the file name without removeChars.
             CriptedLocal.file = "settings.xml";
@@ -1228,7 +1234,11 @@ namespace PageGen
 
         private void generateNewItemsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.getNewItems();
+            // The item tables are read again, so pages generated since the tree was built count.
+            buildTables();
+            foreach (string itemID in this.getNewItems())
+                foreach (TreeNode node in trvPageTree.Nodes.Find(itemID, true))
+                    addNodes(node);
         }
 
         private void btnEditTemplate_Click(object sender, EventArgs e)
@@ -1245,6 +1255,7 @@ namespace PageGen
 
         private void btnUploadPagesToWeb_Click(object sender, EventArgs e)
         {
+            btnUploadPages_Click(sender, e);
         }
 
         private void btnIwantto_Click(object sender, EventArgs e)

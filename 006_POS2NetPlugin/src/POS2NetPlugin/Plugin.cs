@@ -590,15 +590,54 @@ namespace POS2NetPlugin
             return new ArrayList();
         }
 
+        private databaseConnector openDatabase()
+        {
+            databaseConnector connector = new databaseConnector("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\Plugins\\QBData.mdb;Jet OLEDB:Database Password=");
+            connector.connect();
+            return connector;
+        }
+
         public void databaseNonQuery(string query)
         {
+            databaseConnector connector = openDatabase();
+            connector.nonQuery(query);
+            connector.disconnect();
         }
 
+        /// <summary>
+        /// An item with no attribute group gets its own item ID as its group, so it stands alone.
+        /// </summary>
         public void calculateAttributes()
         {
+            databaseNonQuery("UPDATE ProductDetails SET attributeGroup = itemID, attributeOrder = '1' WHERE attributeGroup IS NULL OR attributeGroup = ''");
         }
 
-        public ArrayList getItemList() { return new ArrayList(); }
+        /// <summary>
+        /// One string[39] an item stored by the last item export: 0 item ID, 1 name, 2 description,
+        /// 5 department key (the parent item), 8 code (the ListID), 10 thumbnail, 11 picture, 12
+        /// page URL, 13 long description, 14 weight, 15 tax field, 17 attribute group, 18 ordinal,
+        /// 20 price, 33 category (the department's name), 37 page file name, 38 page last
+        /// generated. Every other place is "".
+        /// </summary>
+        public ArrayList getItemList()
+        {
+            ArrayList rows;
+            ArrayList items = new ArrayList();
+            int[] places = { 0, 1, 2, 5, 8, 10, 11, 12, 13, 14, 15, 17, 18, 20, 37, 38, 33 };
+            databaseConnector connector = openDatabase();
+            connector.query("SELECT d.itemID, p.Name, p.SalesDesc, p.ParentRef, p.ListID, p.ThumbnailURL, p.ProductPictureURL, p.ProductPageURL, p.FullDescription, " +
+                "p.ExtWeight, p.TaxField, d.attributeGroup, d.attributeOrder, p.SalesPrice, d.webPageFileName, d.webPageLastGenerated, p.ParentRef " +
+                "FROM ProductData p INNER JOIN ProductDetails d ON p.ListID = d.qbID", out rows, places.Length);
+            connector.disconnect();
+            foreach (string[] row in rows)
+            {
+                string[] item = new string[39];
+                for (int i = 0; i < item.Length; i++) item[i] = "";
+                for (int i = 0; i < places.Length; i++) item[places[i]] = row[i];
+                items.Add(item);
+            }
+            return items;
+        }
 
         /// <summary>
         /// This overload opens the Items window in edit mode 0, through the overload with editType.
@@ -622,7 +661,10 @@ namespace POS2NetPlugin
 
         public Hashtable getHashDepartments()
         {
-            return new Hashtable();
+            Hashtable hashDepartments = new Hashtable();
+            foreach (string[] item in getItemList())
+                if (item[5] != "") hashDepartments[item[5]] = item[33];
+            return hashDepartments;
         }
 
 
