@@ -6,13 +6,13 @@ namespace Tests
 {
     public class ImportTests
     {
-        private const string Records =
+        internal const string Records =
             "<ItemInventoryRet><ListID>I1</ListID><Name>Hammer</Name><FullName>Hammer</FullName><SalesPrice>10.00</SalesPrice></ItemInventoryRet>" +
             "<ItemInventoryRet><ListID>I2</ListID><Name>Saw</Name><FullName>Saw</FullName><SalesPrice>20.00</SalesPrice></ItemInventoryRet>" +
             "<ItemSalesTaxRet><ListID>T1</ListID><Name>TX</Name><TaxRate>10</TaxRate></ItemSalesTaxRet>" +
             "<ItemSalesTaxRet><ListID>T2</ListID><Name>out of state</Name><TaxRate>0</TaxRate></ItemSalesTaxRet>";
 
-        private static string Order(string id, string tax, string first = "Jane", string lines = null)
+        internal static string Order(string id, string tax, string first = "Jane", string lines = null)
         {
             return "<InvoiceData InvoiceID=\"" + id + "\"><Invoice Tax=\"" + tax + "\" HandlingCharge=\"2\" ShippingCharge=\"5\" SubTotal=\"40\" ShippingMethod=\"UPS\" TxnDate=\"20261201\">" +
                 "<Customer FirstName=\"" + first + "\" LastName=\"Doe\" EMail=\"jane@example.com\"><ShipAddress Addr1=\"1 Main\" City=\"Austin\" State=\"TX\" Zip=\"73301\"/></Customer>" +

@@ -9,7 +9,7 @@ namespace Tests
 {
     public class PluginTests
     {
-        private const string Customers =
+        internal const string Customers =
             "<CustomerRet><ListID>C1</ListID><Name>Doe, Jane</Name><FullName>Doe, Jane</FullName><CompanyName>Acme</CompanyName><FirstName>Jane</FirstName>" +
             "<BillAddress><Addr1>1 Bill St</Addr1><City>Austin</City><State>TX</State><PostalCode>73301</PostalCode></BillAddress>" +
             "<ShipAddress><Addr1>2 Ship St</Addr1><City>Dallas</City><State>TX</State><PostalCode>75001</PostalCode></ShipAddress>" +

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Configuration;
 using System.Diagnostics;
 using System.Windows.Forms;
 using RalriLio.Logs;

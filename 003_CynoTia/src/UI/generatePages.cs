@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
+using System.Configuration;
 using CynoTia;
 using CynoTia.Tools;
 using Microsoft.Win32;
