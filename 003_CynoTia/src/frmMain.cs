@@ -95,16 +95,16 @@ namespace CynoTia
             // grpPlugin, txtStatus, progress
             // 
             this.grpPlugin.Location = new System.Drawing.Point(378, 32);
-            this.grpPlugin.Size = new System.Drawing.Size(400, 150);
+            this.grpPlugin.Size = new System.Drawing.Size(770, 150);
             this.txtStatus.Location = new System.Drawing.Point(378, 190);
-            this.txtStatus.Size = new System.Drawing.Size(400, 283);
+            this.txtStatus.Size = new System.Drawing.Size(770, 283);
             this.txtStatus.ReadOnly = true;
             this.progress.Location = new System.Drawing.Point(378, 479);
-            this.progress.Size = new System.Drawing.Size(400, 23);
+            this.progress.Size = new System.Drawing.Size(770, 23);
             // 
             // frmMain
             // 
-            this.ClientSize = new System.Drawing.Size(787, 511);
+            this.ClientSize = new System.Drawing.Size(1157, 511);
             this.Controls.AddRange(new Control[] { this.toolStrip1, this.grpSettings, this.grpPlugin, this.txtStatus, this.progress });
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
