@@ -21,10 +21,7 @@ namespace Tests
 
         public WebService()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = Harness.FreePort();
             string dir = Path.Combine(Path.GetTempPath(), "ws" + Guid.NewGuid().ToString("N"));
             KeepDir = Path.Combine(dir, "received");
             OrdersFile = Path.Combine(dir, "orders.xml");
@@ -34,7 +31,16 @@ namespace Tests
                 string.Join(" ", Path.Combine(Application.StartupPath, "LorriZoServiceStub.exe"), port.ToString(), User, Password, OrdersFile, KeepDir))
             { UseShellExecute = false, RedirectStandardOutput = true });
             process.StandardOutput.ReadLine();
-            Settings.Use("settings.xml", "userName", User, "password", Password, "webServiceURL", Url);
+            Settings.Use("settings.xml");
+            SignIn();
+        }
+
+        /// <summary>Writes the login and the service's URL into the current settings file.</summary>
+        public void SignIn()
+        {
+            CriptedLocal.AppSettings["userName"] = User;
+            CriptedLocal.AppSettings["password"] = Password;
+            CriptedLocal.AppSettings["webServiceURL"] = Url;
         }
 
         /// <summary>What the service was sent, as "Method: payload", in order.</summary>
@@ -51,6 +57,46 @@ namespace Tests
         public void Dispose()
         {
             process.Kill();
+        }
+    }
+
+    /// <summary>What the tests share to reach into the windows and wait on them.</summary>
+    public static class Harness
+    {
+        /// <summary>A port of 127.0.0.1 that nothing listens on.</summary>
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>A private instance field, such as a window's control.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Pumps the window messages until done holds or the time is up; gives done's last answer.</summary>
+        public static bool WaitFor(Func<bool> done, int seconds = 60)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>Starts the Events folder afresh and empty.</summary>
+        public static void ClearEvents()
+        {
+            string events = Path.Combine(Application.StartupPath, "Events");
+            if (Directory.Exists(events)) Directory.Delete(events, true);
+            Directory.CreateDirectory(events);
         }
     }
 

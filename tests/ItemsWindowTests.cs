@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
+using static Tests.Harness;
 
 namespace Tests
 {
@@ -27,12 +26,7 @@ namespace Tests
         {
             Form window = company.Plugin.getEditProductDetailsWindow(0, new ArrayList());
             window.Show();
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!window.Controls["btnSaveAndClose"].Enabled && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            WaitFor(() => window.Controls["btnSaveAndClose"].Enabled, 30);
             return window;
         }
 
@@ -82,10 +76,7 @@ namespace Tests
         [Fact]
         public void TestImageUrlsReportsAndBlanksBrokenLinks()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string site = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            string site = "http://127.0.0.1:" + FreePort() + "/";
             using (HttpListener server = new HttpListener())
             {
                 server.Prefixes.Add(site);
@@ -150,7 +141,7 @@ namespace Tests
             grid.ClearSelection();
             grid.Rows[0].Cells[6].Selected = true;
             grid.Rows[1].Cells[6].Selected = true;
-            ((ToolStripMenuItem)window.GetType().GetField("selectDeellectAllToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).PerformClick();
+            Field<ToolStripMenuItem>(window, "selectDeellectAllToolStripMenuItem").PerformClick();
             Assert.Equal("No", grid.Rows[0].Cells[6].Value);
             Assert.Equal("Yes", grid.Rows[1].Cells[6].Value);
             window.Close();

@@ -5,13 +5,10 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using PageGen;
 using Xunit;
+using static Tests.Harness;
 
 namespace Tests
 {
@@ -40,36 +37,20 @@ namespace Tests
             return company;
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
         private static publishPage Open(string itemsPerPage = "8")
         {
             CriptedLocal.file = "settings.xml";
             publishPage window = new publishPage();
             Field<TextBox>(window, "txtLimit").Text = itemsPerPage;
             window.Show();
-            WaitFor(() => Field<ToolStripDropDownButton>(window, "btnIwantto").Enabled);
+            Assert.True(WaitFor(() => Field<ToolStripDropDownButton>(window, "btnIwantto").Enabled));
             return window;
         }
 
         private static void GenerateAll(publishPage window)
         {
             Field<ToolStripMenuItem>(window, "btnGenerateAll").PerformClick();
-            WaitFor(() => Field<ToolStripDropDownButton>(window, "btnIwantto").Enabled);
+            Assert.True(WaitFor(() => Field<ToolStripDropDownButton>(window, "btnIwantto").Enabled));
         }
 
         private static IEnumerable<string> Paths(TreeNodeCollection nodes, string parent)
@@ -164,10 +145,7 @@ namespace Tests
         [Fact]
         public void UploadSendsEveryGeneratedPageByFtp()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             string served = Path.Combine(Path.GetTempPath(), "ftp" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(served);
             Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
@@ -191,7 +169,7 @@ namespace Tests
                 CriptedLocal.AppSettings["FTPURL"] = "ftp://127.0.0.1:" + port + "/";
                 window = Open();
                 Field<ToolStripButton>(window, "btnUploadPagesToWeb").PerformClick();
-                WaitFor(() => Field<ToolStripStatusLabel>(window, "lblStatus").Text == "Current Task: Idle");
+                Assert.True(WaitFor(() => Field<ToolStripStatusLabel>(window, "lblStatus").Text == "Current Task: Idle"));
                 Assert.Equal(Generated(), Directory.GetFiles(served).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
                 Assert.Equal(File.ReadAllText(Path.Combine(TempWeb, "I4-Rake.html")), File.ReadAllText(Path.Combine(served, "I4-Rake.html")));
                 window.Close();

@@ -6,34 +6,18 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using CynoTia;
 using CynoTia.UI;
 using Xunit;
+using static Tests.Harness;
 
 namespace Tests
 {
     /// <summary>The program as it starts: Program.Main, the main window and what it opens.</summary>
     public class ProgramTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void WaitFor(Func<bool> done, int seconds = 60)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         private static bool Open(string title)
         {
             return Dialogs.OpenForms().Any(f => f.Text == title);
@@ -42,9 +26,7 @@ namespace Tests
         /// <summary>The main window over an empty Events folder, so the scheduler starts no timer.</summary>
         private static frmMain Main()
         {
-            string events = Path.Combine(Application.StartupPath, "Events");
-            if (Directory.Exists(events)) Directory.Delete(events, true);
-            Directory.CreateDirectory(events);
+            ClearEvents();
             frmMain main = new frmMain();
             main.Show();
             return main;
@@ -121,9 +103,7 @@ namespace Tests
             using (WebService service = new WebService())
             {
                 Company company = new Company(ImportTests.Records + PluginTests.Customers);
-                CriptedLocal.AppSettings["userName"] = WebService.User;
-                CriptedLocal.AppSettings["password"] = WebService.Password;
-                CriptedLocal.AppSettings["webServiceURL"] = service.Url;
+                service.SignIn();
                 File.WriteAllText(service.OrdersFile, "<data>" + ImportTests.Order("1", "4") + "</data>");
                 frmMain main = Main();
                 try
@@ -173,9 +153,7 @@ namespace Tests
             using (WebService service = new WebService())
             {
                 Company company = new Company(ImportTests.Records);
-                CriptedLocal.AppSettings["userName"] = WebService.User;
-                CriptedLocal.AppSettings["password"] = WebService.Password;
-                CriptedLocal.AppSettings["webServiceURL"] = service.Url;
+                service.SignIn();
                 File.WriteAllText(service.OrdersFile, "<data>" + ImportTests.Order("1", "4") + "</data>");
                 frmMain main = Main();
                 try
@@ -197,10 +175,7 @@ namespace Tests
         [Fact]
         public void GeneratePagesListsProductsAndCallsTheGenerator()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string site = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            string site = "http://127.0.0.1:" + FreePort() + "/";
             Company company = new Company(Company.Item("I1", "Hammer", "12.50").Replace("<SalesPrice>", "<ParentRef><FullName>Tools</FullName></ParentRef><SalesPrice>"));
             company.Plugin.exportItems("All Items", new ArrayList());
             CriptedLocal.AppSettings["userName"] = "merchant";

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using EventScheduler;
 using Xunit;
+using static Tests.Harness;
 
 namespace Tests
 {
@@ -14,18 +15,6 @@ namespace Tests
         private static void Event(string name, params string[] pairs)
         {
             Settings.Use("Events\\" + name + ".xml", pairs);
-        }
-
-        private static object Field(object owner, string name)
-        {
-            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void ClearEvents()
-        {
-            string events = Path.Combine(Application.StartupPath, "Events");
-            if (Directory.Exists(events)) Directory.Delete(events, true);
-            Directory.CreateDirectory(events);
         }
 
         [Fact]
@@ -38,12 +27,12 @@ namespace Tests
             Event("CustomerExport1", "Event Type", "Customer Export", "Date", DateTime.Today.Month + "/" + DateTime.Today.Day, "Interval", "Specific Time", "Hour", "12", "Minutes", "0", "TimeofDay", "AM", "Filter", "");
             scheduler cycle = new scheduler();
             cycle.StartCycle();
-            ArrayList files = (ArrayList)Field(cycle, "eventList");
-            eventTimer[] timers = (eventTimer[])Field(cycle, "timers");
+            ArrayList files = Field<ArrayList>(cycle, "eventList");
+            eventTimer[] timers = Field<eventTimer[]>(cycle, "timers");
             int Minutes(string name)
             {
                 eventTimer timer = timers[files.IndexOf(Array.Find(files.ToArray(), f => ((string)f).EndsWith(name + ".xml")))];
-                return timer == null ? -1 : (int)Field(timer, "length");
+                return timer == null ? -1 : Field<int>(timer, "length");
             }
             Assert.Equal(90, Minutes("ItemExport1"));
             Assert.Equal(10, Minutes("ItemExport2"));
@@ -59,9 +48,7 @@ namespace Tests
             using (WebService service = new WebService())
             {
                 Company company = new Company("<CustomerRet><ListID>C1</ListID><Name>Doe, Jane</Name><FullName>Doe, Jane</FullName><FirstName>Jane</FirstName></CustomerRet>");
-                CriptedLocal.AppSettings["userName"] = WebService.User;
-                CriptedLocal.AppSettings["password"] = WebService.Password;
-                CriptedLocal.AppSettings["webServiceURL"] = service.Url;
+                service.SignIn();
                 ClearEvents();
                 Event("CustomerExport1", "Event Type", "Customer Export", "Date", "Every Day", "Interval", "Every 10 minutes", "Filter", "");
                 scheduler cycle = new scheduler();
@@ -75,7 +62,7 @@ namespace Tests
         }
         private static T Control<T>(Form form, string name)
         {
-            return (T)Field(form, name);
+            return Field<T>(form, name);
         }
 
         private static string Rows(ListView list)
@@ -142,8 +129,8 @@ namespace Tests
             Control<ToolStripMenuItem>(designer, "exportCustomersAtASetIntervalToolStripMenuItem").PerformClick();
             Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
             designer.Close();
-            eventTimer timer = Assert.Single((eventTimer[])Field(cycle, "timers"));
-            Assert.Equal(10, (int)Field(timer, "length"));
+            eventTimer timer = Assert.Single(Field<eventTimer[]>(cycle, "timers"));
+            Assert.Equal(10, Field<int>(timer, "length"));
             cycle.StopCycle();
         }
     }
