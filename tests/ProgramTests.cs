@@ -140,7 +140,10 @@ namespace Tests
 
         private static void Send(string text)
         {
-            using (TcpClient client = new TcpClient("127.0.0.1", 4296))
+            // The server starts listening on its own thread, a moment after the window loads.
+            TcpClient client = null;
+            WaitFor(() => { try { client = new TcpClient("127.0.0.1", 4296); return true; } catch (SocketException) { return false; } }, 10);
+            using (client)
             {
                 byte[] bytes = Encoding.ASCII.GetBytes(text);
                 client.GetStream().Write(bytes, 0, bytes.Length);
