@@ -60,10 +60,12 @@ namespace Tests
             Company company = Import(Records, Order("1", "9.99"));
             Assert.Contains("[Warning] Computed tax for Sales Receipt #1 is different", company.Status.Text);
             Assert.EndsWith("Import finished with warnings.\n", company.Status.Text);
+            Assert.Equal("1", CriptedLocal.AppSettings["invoiceLastID"]);
 
             company = Import(Records, Order("1", "4", lines: "<InvoiceLine ListID=\"NOPE\" Quantity=\"1\" Amount=\"40\" TaxField=\"1\"/>"));
             Assert.Contains("[Error] ", company.Status.Text);
             Assert.EndsWith("Import aborted.\n", company.Status.Text);
+            Assert.Equal("0", CriptedLocal.AppSettings["invoiceLastID"]);
         }
 
         [Fact]

@@ -104,17 +104,23 @@ namespace Tests
             {
                 Company company = new Company(ImportTests.Records + PluginTests.Customers);
                 service.SignIn();
-                File.WriteAllText(service.OrdersFile, "<data>" + ImportTests.Order("1", "4") + "</data>");
+                File.WriteAllText(service.OrdersFile, "<data>" + ImportTests.Order("501", "4") + ImportTests.Order("502", "4") + "</data>");
                 frmMain main = Main();
                 try
                 {
-                    foreach (string job in new[] { "btnExportItems", "btnExportCustomers", "btnImportInvoices" })
+                    foreach (string job in new[] { "btnExportItems", "btnExportCustomers", "btnImportInvoices", "btnImportInvoices" })
                     {
                         Click(main, job);
                         WaitFor(() => !Dialogs.OpenForms().Any(f => f is EventScheduler.eventWindow));
                     }
-                    Assert.Equal(new[] { "UpdateItems", "PutCustomers", "GetOrders" }, service.Received().Select(c => c.Split(':')[0]));
-                    Assert.Single(company.Load().SelectNodes("//SalesReceiptRet"));
+                    Assert.Equal(new[] { "UpdateItems", "PutCustomers", "GetOrders: ", "GetOrders: 502" }, service.Received().Select(c => c.StartsWith("GetOrders") ? c : c.Split(':')[0]));
+                    Assert.Equal(2, company.Load().SelectNodes("//SalesReceiptRet").Count);
+                    // Each web order is imported once: the next import brings in only the new one.
+                    File.WriteAllText(service.OrdersFile, File.ReadAllText(service.OrdersFile).Replace("</data>", ImportTests.Order("503", "4") + "</data>"));
+                    Click(main, "btnImportInvoices");
+                    WaitFor(() => !Dialogs.OpenForms().Any(f => f is EventScheduler.eventWindow));
+                    Assert.Equal(3, company.Load().SelectNodes("//SalesReceiptRet").Count);
+                    Assert.Equal("503", CriptedLocal.AppSettings["invoiceLastID"]);
 
                     Click(main, "btnEditProductDetails");
                     Click(main, "btnScheduledEvents");

@@ -1,7 +1,8 @@
 // STAND-IN for the store's SOAP web service (the calls LorriZoService makes), for tests and tries.
 // Usage: mono LorriZoServiceStub.exe PORT USER PASSWORD ORDERSFILE KEEPDIR
 // Listens on http://127.0.0.1:PORT/, accepts only USER and PASSWORD (else a SOAP fault), writes
-// each payload it is sent to KEEPDIR as N-Method.xml, and answers GetOrders with ORDERSFILE.
+// each payload it is sent to KEEPDIR as N-Method.xml, and answers GetOrders with the orders in
+// ORDERSFILE whose InvoiceID is greater than the ID it is sent.
 using System;
 using System.IO;
 using System.Net;
@@ -41,7 +42,7 @@ namespace LorriZoServiceStub
                     string method = call.LocalName, result;
                     if (method == "GetOrders" || method == "GetCustomers")
                         result = "<" + method + "Return xsi:type=\"xsd:base64Binary\">" +
-                            Convert.ToBase64String(File.Exists(ordersFile) && method == "GetOrders" ? File.ReadAllBytes(ordersFile) : new byte[0]) +
+                            Convert.ToBase64String(File.Exists(ordersFile) && method == "GetOrders" ? OrdersSince(ordersFile, values[2].InnerText.Trim()) : new byte[0]) +
                             "</" + method + "Return>";
                     else
                         result = "<" + method + "Return xsi:type=\"xsd:string\">OK</" + method + "Return>";
@@ -62,6 +63,18 @@ namespace LorriZoServiceStub
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
+        }
+
+        // The orders whose InvoiceID is greater than since; an empty since gives them all.
+        static byte[] OrdersSince(string ordersFile, string since)
+        {
+            XmlDocument orders = new XmlDocument();
+            orders.Load(ordersFile);
+            if (since != "")
+                foreach (XmlElement order in orders.SelectNodes("//*[@InvoiceID]"))
+                    if (long.Parse(order.GetAttribute("InvoiceID")) <= long.Parse(since))
+                        order.ParentNode.RemoveChild(order);
+            return Encoding.UTF8.GetBytes(orders.OuterXml);
         }
     }
 }

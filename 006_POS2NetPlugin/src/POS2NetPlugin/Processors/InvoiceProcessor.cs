@@ -105,6 +105,8 @@ namespace POS2NetPlugin.Processors
                             reader.Abort = true;
                         }
                     }
+                    if (!reader.Abort)
+                        invoiceLastID = tempLastID;
                     response = null;
                 }
                 catch (Exception e)
@@ -264,6 +266,7 @@ namespace POS2NetPlugin.Processors
             #endregion
 
             QBFC5Lib.ISalesReceiptAdd add = req.AppendSalesReceiptAddRq();
+            tempLastID = invoice.ID;
             add.TxnDate.SetValue(invoice.Date);
             add.PaymentMethodRef.FullName.SetValue("Credit Card");
             if (!IsStringEmpty(invoice.Memo))
