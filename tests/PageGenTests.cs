@@ -68,14 +68,25 @@ namespace Tests
         }
 
         [Fact]
-        public void TheTreeListsDepartmentsPagesAndItems()
+        public void TheTreeListsDepartmentsPagesAndItemsKeptOnTheWebsite()
         {
-            Exported(FourItems);
+            Company company = Exported(FourItems + Item("X900", "Old Stool", "15.00", "Garden", "ExportToWebsite", "No"));
             publishPage window = Open("2");
             Assert.Equal(new[] { "WebRoot", "WebRoot/Garden", "WebRoot/Garden/Garden-1.html", "WebRoot/Garden/Garden-1.html/I4-Rake.html",
                 "WebRoot/Tools", "WebRoot/Tools/Tools-1.html", "WebRoot/Tools/Tools-1.html/I1-Hammer.html", "WebRoot/Tools/Tools-1.html/I2-Saw.html",
                 "WebRoot/Tools/Tools-2.html", "WebRoot/Tools/Tools-2.html/I3-Drill.html", "WebRoot/index.html" },
                 Paths(Field<TreeView>(window, "trvPageTree").Nodes, "").OrderBy(p => p, StringComparer.Ordinal));
+            window.Close();
+
+            // Export To Website set to Yes in Edit Product Details, then Export Items, brings the stool back.
+            Form items = company.Plugin.getEditProductDetailsWindow(0, new ArrayList());
+            items.Show();
+            WaitFor(() => items.Controls["btnSaveAndClose"].Enabled, 30);
+            ((DataGridView)items.Controls["dataGridView1"]).Rows.Cast<DataGridViewRow>().Single(r => "X900".Equals(r.Cells[3].Value)).Cells[6].Value = "Yes";
+            ((Button)items.Controls["btnSaveAndClose"]).PerformClick();
+            company.Plugin.exportItems("All Items", new ArrayList());
+            window = Open("2");
+            Assert.Contains("WebRoot/Garden/Garden-1.html/X900-Old_Stool.html", Paths(Field<TreeView>(window, "trvPageTree").Nodes, ""));
             window.Close();
         }
 

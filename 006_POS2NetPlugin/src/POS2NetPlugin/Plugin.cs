@@ -617,7 +617,7 @@ namespace POS2NetPlugin
         /// 5 department key (the parent item), 8 code (the ListID), 10 thumbnail, 11 picture, 12
         /// page URL, 13 long description, 14 weight, 15 tax field, 17 attribute group, 18 ordinal,
         /// 20 price, 33 category (the department's name), 37 page file name, 38 page last
-        /// generated. Every other place is "".
+        /// generated. Every other place is "". Items whose ExportToWebsite reads "no" are left out.
         /// </summary>
         public ArrayList getItemList()
         {
@@ -626,11 +626,12 @@ namespace POS2NetPlugin
             int[] places = { 0, 1, 2, 5, 8, 10, 11, 12, 13, 14, 15, 17, 18, 20, 37, 38, 33 };
             databaseConnector connector = openDatabase();
             connector.query("SELECT d.itemID, p.Name, p.SalesDesc, p.ParentRef, p.ListID, p.ThumbnailURL, p.ProductPictureURL, p.ProductPageURL, p.FullDescription, " +
-                "p.ExtWeight, p.TaxField, d.attributeGroup, d.attributeOrder, p.SalesPrice, d.webPageFileName, d.webPageLastGenerated, p.ParentRef " +
-                "FROM ProductData p INNER JOIN ProductDetails d ON p.ListID = d.qbID", out rows, places.Length);
+                "p.ExtWeight, p.TaxField, d.attributeGroup, d.attributeOrder, p.SalesPrice, d.webPageFileName, d.webPageLastGenerated, p.ParentRef, p.ExportToWebsite " +
+                "FROM ProductData p INNER JOIN ProductDetails d ON p.ListID = d.qbID", out rows, places.Length + 1);
             connector.disconnect();
             foreach (string[] row in rows)
             {
+                if (row[places.Length].ToLower() == "no") continue;
                 string[] item = new string[39];
                 for (int i = 0; i < item.Length; i++) item[i] = "";
                 for (int i = 0; i < places.Length; i++) item[places[i]] = row[i];
