@@ -151,7 +151,6 @@ namespace EventScheduler
                 options.Clear();
             }
             
-                // The success text is written only when runCommand returns false.
                 if (nsh.runCommand(pluginManager.loadedPlugin.exportItems(ftpPath, options), "exportItems", true,pluginManager.loadedPlugin.getDepartments()))
                 {
                     this.appendText("completed.");
