@@ -22,7 +22,7 @@ namespace Tests
                 Company.Item("I3", "Nail", "0.10", "ThumbnailURL", thumb3, "FullDescription", "A nail"));
         }
 
-        private static Form Open(Company company)
+        internal static Form Open(Company company)
         {
             Form window = company.Plugin.getEditProductDetailsWindow(0, new ArrayList());
             window.Show();
@@ -30,7 +30,7 @@ namespace Tests
             return window;
         }
 
-        private static DataGridView Grid(Form window)
+        internal static DataGridView Grid(Form window)
         {
             return (DataGridView)window.Controls["dataGridView1"];
         }

@@ -79,10 +79,8 @@ namespace Tests
             window.Close();
 
             // Export To Website set to Yes in Edit Product Details, then Export Items, brings the stool back.
-            Form items = company.Plugin.getEditProductDetailsWindow(0, new ArrayList());
-            items.Show();
-            WaitFor(() => items.Controls["btnSaveAndClose"].Enabled, 30);
-            ((DataGridView)items.Controls["dataGridView1"]).Rows.Cast<DataGridViewRow>().Single(r => "X900".Equals(r.Cells[3].Value)).Cells[6].Value = "Yes";
+            Form items = ItemsWindowTests.Open(company);
+            ItemsWindowTests.Grid(items).Rows.Cast<DataGridViewRow>().Single(r => "X900".Equals(r.Cells[3].Value)).Cells[6].Value = "Yes";
             ((Button)items.Controls["btnSaveAndClose"]).PerformClick();
             company.Plugin.exportItems("All Items", new ArrayList());
             window = Open("2");

@@ -108,17 +108,14 @@ namespace Tests
                 frmMain main = Main();
                 try
                 {
+                    Action<string> run = job => { Click(main, job); WaitFor(() => !Dialogs.OpenForms().Any(f => f is EventScheduler.eventWindow)); };
                     foreach (string job in new[] { "btnExportItems", "btnExportCustomers", "btnImportInvoices", "btnImportInvoices" })
-                    {
-                        Click(main, job);
-                        WaitFor(() => !Dialogs.OpenForms().Any(f => f is EventScheduler.eventWindow));
-                    }
+                        run(job);
                     Assert.Equal(new[] { "UpdateItems", "PutCustomers", "GetOrders: ", "GetOrders: 502" }, service.Received().Select(c => c.StartsWith("GetOrders") ? c : c.Split(':')[0]));
                     Assert.Equal(2, company.Load().SelectNodes("//SalesReceiptRet").Count);
                     // Each web order is imported once: the next import brings in only the new one.
                     File.WriteAllText(service.OrdersFile, File.ReadAllText(service.OrdersFile).Replace("</data>", ImportTests.Order("503", "4") + "</data>"));
-                    Click(main, "btnImportInvoices");
-                    WaitFor(() => !Dialogs.OpenForms().Any(f => f is EventScheduler.eventWindow));
+                    run("btnImportInvoices");
                     Assert.Equal(3, company.Load().SelectNodes("//SalesReceiptRet").Count);
                     Assert.Equal("503", CriptedLocal.AppSettings["invoiceLastID"]);
 
