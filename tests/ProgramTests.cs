@@ -165,6 +165,10 @@ namespace Tests
                 try
                 {
                     Send("ExportItems");
+                    // A client that resets its connection mid-command leaves the server listening.
+                    TcpClient dropped = new TcpClient("127.0.0.1", 4296) { LingerState = new LingerOption(true, 0) };
+                    dropped.GetStream().Write(Encoding.ASCII.GetBytes("Import"), 0, 6);
+                    dropped.Client.Close();
                     WaitFor(() => false, 2);
                     Assert.Empty(service.Received());
                     Send("ImportInvoices");
@@ -210,6 +214,13 @@ namespace Tests
                 browser = Dialogs.OpenForms().Single(f => f is browser);
                 Assert.EndsWith("&type=dynamic&page=CATALOGS0&Code=I1&Category=Tools&genRoot=yes&home=gen&about=no", Field<string>(browser, "url"));
                 browser.Close();
+                // A template name typed without a catalog number, and the product name typed.
+                Field<ComboBox>(window, "cmbTemplate").Text = "SPRING";
+                products.Text = "I1, Hammer";
+                Field<ToolStripItem>(window, "btnGenerateAll").PerformClick();
+                browser = Dialogs.OpenForms().Single(f => f is browser);
+                Assert.Contains("&page=SPRING&Code=I1&", Field<string>(browser, "url"));
+                browser.Close();
 
                 using (HttpListener server = new HttpListener())
                 {
@@ -229,15 +240,19 @@ namespace Tests
 
                 using (Dialogs boxes = Dialogs.CloseMessageBoxes())
                 {
+                    Field<RadioButton>(window, "radPublishSpecPage").Checked = true;
+                    products.Text = "I9, Anvil";
+                    Field<ToolStripItem>(window, "btnGenerateAll").PerformClick();
                     Field<RadioButton>(window, "radPublishSpecCat").Checked = true;
                     Field<ComboBox>(window, "cmbCategory").Text = "";
                     Field<ToolStripItem>(window, "btnGenerateAll").PerformClick();
                     Field<ComboBox>(window, "cmbTemplate").Text = "";
                     Field<RadioButton>(window, "radPublishAll").Checked = true;
                     Field<ToolStripItem>(window, "btnGenerateAll").PerformClick();
-                    Assert.Equal(2, boxes.Seen.Count);
-                    Assert.Contains("Error: Please select a Category page to generate.", boxes.Seen[0]);
-                    Assert.Contains("Error: Please select a Template page to generate.", boxes.Seen[1]);
+                    Assert.Equal(3, boxes.Seen.Count);
+                    Assert.Contains("Error: Please select a Product page to generate.", boxes.Seen[0]);
+                    Assert.Contains("Error: Please select a Category page to generate.", boxes.Seen[1]);
+                    Assert.Contains("Error: Please select a Template page to generate.", boxes.Seen[2]);
                 }
             }
             finally

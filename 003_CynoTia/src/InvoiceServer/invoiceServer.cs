@@ -19,6 +19,8 @@ namespace CynoTia.InvoiceServer
         private TcpListener Server;
         private Thread worker;
         private TcpClient connection = null;
+        // The UI thread's context: the import window is created and shown there.
+        private SynchronizationContext ui;
 
         public bool ServerRunning
         {
@@ -29,6 +31,7 @@ namespace CynoTia.InvoiceServer
         public void startServer()
         {
             serverRunning = true;
+            ui = SynchronizationContext.Current;
             worker = new Thread(new ThreadStart(runServer));
             worker.Start();
             
@@ -55,9 +58,9 @@ namespace CynoTia.InvoiceServer
                 // command.
                 Server = new TcpListener(IPAddress.Loopback, 4296);
 
-                Application.DoEvents();
-
                 Server.Start();
+                // A stopServer that ran before the listener was assigned found nothing to stop.
+                if (!serverRunning) { Server.Stop(); return; }
 
                 do
                 {
@@ -65,12 +68,20 @@ namespace CynoTia.InvoiceServer
                     connection = Server.AcceptTcpClient();
                     sr = new StreamReader(connection.GetStream());
                     // Reads up to one character more than the command, so a longer message cannot
-                    // match by its prefix; the read stops early when the sender closes.
+                    // match by its prefix; the read stops early when the sender closes. A client
+                    // that drops its connection ends only its own read.
                     char[] buffer = new char["ImportInvoices".Length + 1];
                     int total = 0;
                     int read;
-                    while (total < buffer.Length && (read = sr.Read(buffer, total, buffer.Length - total)) > 0)
-                        total += read;
+                    try
+                    {
+                        while (total < buffer.Length && (read = sr.Read(buffer, total, buffer.Length - total)) > 0)
+                            total += read;
+                    }
+                    catch (IOException)
+                    {
+                        total = 0;
+                    }
                     // The text must equal the command exactly, with no trailing newline, or it is
                     // ignored.
                     command = new string(buffer, 0, total);
@@ -78,9 +89,11 @@ namespace CynoTia.InvoiceServer
                     // If it's an import invoices command run it
                     if (command == "ImportInvoices")
                     {
-                        eventWindow _ew = new eventWindow(2, new System.Collections.ArrayList());
-                        _ew.Show();
-                        Application.DoEvents();
+                        ui.Post(delegate
+                        {
+                            eventWindow _ew = new eventWindow(2, new System.Collections.ArrayList());
+                            _ew.Show();
+                        }, null);
                     }
                     connection.Close();
 

@@ -67,6 +67,7 @@ namespace CynoTia.Tools
                 Stream webStream = webResponse.GetResponseStream();
                 StreamReader sReader = new StreamReader(webStream);
                 content = sReader.ReadToEnd();
+                webResponse.Close();
             }
             catch (Exception ex)
             {

@@ -96,13 +96,14 @@ namespace CynoTia.UI
 			this.Text = title;
 			Application.DoEvents();
 
-			// The login page is loaded with the form hidden and the loop spins until IsBusy
-			// clears, so its session cookies exist before the target page is requested.
+			// The login page is loaded with the form hidden and the loop pumps messages until
+			// IsBusy clears, so its session cookies exist before the target page is requested.
 			if (loginRequired) {
 				this.Hide();
 				webBrowser.Navigate(login);
 				bool busy=false;
 				do {
+					Application.DoEvents();
 					busy = webBrowser.IsBusy;
 				} while (busy);
 				this.Show();

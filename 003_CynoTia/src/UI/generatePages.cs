@@ -102,23 +102,26 @@ namespace CynoTia.UI {
 
         private void btnPIndex_Click(object sender, EventArgs e) {
             CriptedLocal.file = "settings.xml";
-            // Previews use SelectedIndex without a fallback, so with no selection the page becomes
-            // "HOMES-1"; the same holds for the other preview buttons.
+            // With nothing selected the previews fall back to the same templates as the editors.
+            if (cmbTemplate.SelectedIndex == -1) cmbTemplate.SelectedIndex = 1;
             System.Diagnostics.Process.Start(CriptedLocal.AppSettings["cartURL"] + "/dwos-bin/catalog.pl?nccust=" + CriptedLocal.AppSettings["userName"] + "&page=HOMES" + cmbTemplate.SelectedIndex);
         }
 
         private void btnPAbout_Click(object sender, EventArgs e) {
             CriptedLocal.file = "settings.xml";
+            if (cmbTemplate.SelectedIndex == -1) cmbTemplate.SelectedIndex = 0;
             System.Diagnostics.Process.Start(CriptedLocal.AppSettings["cartURL"] + "/dwos-bin/catalog.pl?nccust=" + CriptedLocal.AppSettings["userName"] + "&page=ABOUTS" + cmbTemplate.SelectedIndex);
         }
 
         private void btnPPriv_Click(object sender, EventArgs e) {
             CriptedLocal.file = "settings.xml";
+            if (cmbTemplate.SelectedIndex == -1) cmbTemplate.SelectedIndex = 0;
             System.Diagnostics.Process.Start(CriptedLocal.AppSettings["cartURL"] + "/dwos-bin/catalog.pl?nccust=" + CriptedLocal.AppSettings["userName"] + "&page=PRIVACYS" + cmbTemplate.SelectedIndex);
         }
 
         private void btnPSiteMap_Click(object sender, EventArgs e) {
             CriptedLocal.file = "settings.xml";
+            if (cmbTemplate.SelectedIndex == -1) cmbTemplate.SelectedIndex = 0;
             System.Diagnostics.Process.Start(CriptedLocal.AppSettings["cartURL"] + "/dwos-bin/catalog.pl?nccust=" + CriptedLocal.AppSettings["userName"] + "&page=SITEMAPS" + cmbTemplate.SelectedIndex);
         }
 
@@ -159,9 +162,9 @@ namespace CynoTia.UI {
 
             browser form = new browser();
             form.Title = "Generating " + cmbCategory.Text + " Page, This may take a while...";
-            // Unlike the other handlers this does not set CriptedLocal.file before reading
-            // settings, so it reads whatever file the last handler selected.
-            form.URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=catalog&page=" + cmbTemplate.Text + "&Category=" + cmbCategory.Text + "" + getParam();
+            // The scheduler may have selected an event file since the window opened.
+            CriptedLocal.file = "settings.xml";
+            form.URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=catalog&page=" + cmbTemplate.Text + "&Category=" + Uri.EscapeDataString(cmbCategory.Text) + "" + getParam();
             form.Show();
         }
         private void generateSpecProd() {
@@ -173,22 +176,27 @@ namespace CynoTia.UI {
                 MessageBox.Show("Error: Please select a Template page to generate.", "LorriZo POS2Net", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            // The text after "CATALOGS" is parsed as an int; a template typed without that prefix
-            // or with a non-numeric suffix makes int.Parse throw before any page is generated.
-            int templateNumber = int.Parse(System.Text.RegularExpressions.Regex.Match(cmbTemplate.Text, @"CATALOGS(.*)").Groups[1].Value);
-            // The product index comes from the combo box, so this requires the product list to be
-            // loaded and an item picked from it; typed text leaves SelectedIndex at -1 and the
-            // ArrayList lookup throws.
-            string[] selectedItem = (string[])itemList[cmbProductName.SelectedIndex];
+            // The text after "CATALOGS" is read as a number where it is one; any other template
+            // name is sent as it is.
+            int templateNumber;
+            int.TryParse(System.Text.RegularExpressions.Regex.Match(cmbTemplate.Text, @"CATALOGS(.*)").Groups[1].Value, out templateNumber);
+            // The product is the loaded list's entry whose text matches the box, picked or typed.
+            int productIndex = cmbProductName.FindStringExact(cmbProductName.Text);
+            if (productIndex == -1) {
+                MessageBox.Show("Error: Please select a Product page to generate.", "LorriZo POS2Net", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            string[] selectedItem = (string[])itemList[productIndex];
             // Field 33 of the item row is used as the category and field 8 as the product code,
             // the same code shown first in the product list entries.
             string cat = selectedItem[33];
             string code = selectedItem[8];
 
             browser form = new browser();
-            string URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=dynamic&page=" + cmbTemplate.Text + "&Code=" + code + "&Category=" + cat + "" + getParam();
+            CriptedLocal.file = "settings.xml";
+            string URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=dynamic&page=" + cmbTemplate.Text + "&Code=" + code + "&Category=" + Uri.EscapeDataString(cat) + "" + getParam();
             form.Title = "Generating " + cmbProductName.Text + " Product Page, This may take a while...";
-            form.URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=dynamic&page=" + cmbTemplate.Text + "&Code=" + code + "&Category=" + cat + "" + getParam();
+            form.URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=dynamic&page=" + cmbTemplate.Text + "&Code=" + code + "&Category=" + Uri.EscapeDataString(cat) + "" + getParam();
             form.Show();
         }
 
