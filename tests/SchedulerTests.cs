@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EventScheduler;
@@ -24,9 +25,11 @@ namespace Tests
             Event("ItemExport1", "Event Type", "Item Export", "Date", "Every Day", "Interval", "Every 1.5 hours", "Filter", "No Filter");
             Event("ItemExport2", "Event Type", "Item Export", "Date", DateTime.Today.DayOfWeek.ToString(), "Interval", "Every 10 minutes", "Filter", "No Filter");
             Event("ItemExport3", "Event Type", "Item Export", "Date", DateTime.Today.AddDays(1).DayOfWeek.ToString(), "Interval", "Every 10 minutes", "Filter", "No Filter");
-            Event("CustomerExport1", "Event Type", "Customer Export", "Date", DateTime.Today.Month + "/" + DateTime.Today.Day, "Interval", "Specific Time", "Hour", "12", "Minutes", "0", "TimeofDay", "AM", "Filter", "");
+            Event("CustomerExport1", "Event Type", "Customer Export", "Date", DateTime.Today.Month + "/" + DateTime.Today.Day, "Interval", "Specific Time", "Hour", "12", "Minutes", "0", "TimeofDay", "PM", "Filter", "");
+            Event("CustomerExport2", "Event Type", "Customer Export", "Date", "Every Day", "Interval", "Specific Time", "Hour", "12", "Minutes", "0", "TimeofDay", "AM", "Filter", "");
             scheduler cycle = new scheduler();
             cycle.StartCycle();
+            cycle.dayCycle();
             ArrayList files = Field<ArrayList>(cycle, "eventList");
             eventTimer[] timers = Field<eventTimer[]>(cycle, "timers");
             int Minutes(string name)
@@ -37,8 +40,13 @@ namespace Tests
             Assert.Equal(90, Minutes("ItemExport1"));
             Assert.Equal(10, Minutes("ItemExport2"));
             Assert.Equal(-1, Minutes("ItemExport3"));
-            // The scheduler counts hour 12 AM as noon, so this time is past from noon on.
+            // 12 PM is noon, past from noon on; 12 AM is midnight, past but at the stroke of midnight.
             Assert.Equal(DateTime.Now.Hour < 12 ? 720 - DateTime.Now.Hour * 60 - DateTime.Now.Minute : -1, Minutes("CustomerExport1"));
+            Assert.Equal(DateTime.Now.Hour == 0 && DateTime.Now.Minute == 0 ? 1 : -1, Minutes("CustomerExport2"));
+            // The day timer first runs to midnight, then a whole day at a time.
+            typeof(scheduler).GetMethod("dayTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cycle, new object[] { null, EventArgs.Empty });
+            Assert.Equal(1440 * 60000, Field<Timer>(cycle, "dayTimer").Interval);
+            Field<Timer>(cycle, "dayTimer").Stop();
             cycle.StopCycle();
         }
 
@@ -63,6 +71,11 @@ namespace Tests
         private static T Control<T>(Form form, string name)
         {
             return Field<T>(form, name);
+        }
+
+        private static string[] EventFiles()
+        {
+            return Directory.GetFiles(Path.Combine(Application.StartupPath, "Events")).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal).ToArray();
         }
 
         private static string Rows(ListView list)
@@ -114,6 +127,24 @@ namespace Tests
             Control<ToolStripButton>(designer, "btnRemoveEvent").PerformClick();
             Assert.Empty(list.Items);
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Events", "CustomerExport1.xml")));
+
+            // A new event takes a number that no event file holds, so ItemExport0.xml is kept.
+            Control<ToolStripMenuItem>(designer, "exportItemsAtASetIntervalToolStripMenuItem").PerformClick();
+            Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
+            Assert.Equal(new[] { "InvoiceImport2.xml", "ItemExport0.xml", "ItemExport1.xml" }, EventFiles());
+            // Editing ItemExport1's row into an invoice import moves the event to InvoiceImport1.xml.
+            Hashtable rowFiles = Field<Hashtable>(designer, "eventFiles");
+            list.Items[rowFiles.Keys.Cast<int>().Single(k => ((string)rowFiles[k]).EndsWith("ItemExport1.xml"))].Selected = true;
+            Control<RadioButton>(designer, "radInvoices").Checked = true;
+            Control<ToolStripButton>(designer, "btnSaveEvent").PerformClick();
+            Assert.Equal(new[] { "InvoiceImport1.xml", "InvoiceImport2.xml", "ItemExport0.xml" }, EventFiles());
+            // Rows removed one after another each take their own file.
+            for (int removed = 1; removed <= 3; removed++)
+            {
+                list.Items[0].Selected = true;
+                Control<ToolStripButton>(designer, "btnRemoveEvent").PerformClick();
+                Assert.Equal(3 - removed, EventFiles().Length);
+            }
             designer.Close();
         }
 

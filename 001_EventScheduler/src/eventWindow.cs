@@ -132,7 +132,7 @@ namespace EventScheduler
                     start++;
                 frm.Location = new System.Drawing.Point(x, start);
                 Application.DoEvents();
-            } while(frm.Location.Y > endpoint);
+            } while(direction == 0 ? frm.Location.Y > endpoint : frm.Location.Y < endpoint);
         }
 
         void scheduledItemExport()

@@ -769,9 +769,8 @@ namespace EventScheduler
                 }
                 if (add)
                 {
-                    // The key is the row's position in the list when it was added. removeEvent
-                    // looks up the file by the selected index, so these keys are only valid while
-                    // the list rows match the last load.
+                    // The key is the row's position in the list. removeEvent and saveEvent look up
+                    // the file by the selected index; removeEvent moves the keys with the rows.
                     eventFiles.Add(lstEvents.Items.Count, s);
 
                     vals[0] = type;
@@ -802,7 +801,7 @@ namespace EventScheduler
             if (radItems.Checked)
             {
                 cmbFilter.Enabled = true;
-                // Filters are added to the existing items in the filter box.
+                // Filters not yet in the filter box are added to it.
                 loadItemFilters();
             }
         }
@@ -833,7 +832,7 @@ namespace EventScheduler
         {
             Hashtable filters = pluginManager.loadedPlugin.loadItemFilters();
             foreach (DictionaryEntry id in filters)
-                cmbFilter.Items.Add(id.Key);
+                if (!cmbFilter.Items.Contains(id.Key)) cmbFilter.Items.Add(id.Key);
         }
 
         private void loadInvoiceFilters()
@@ -893,18 +892,23 @@ namespace EventScheduler
 
 		    if (valid)
 		        {
-		        // The file number is the current row count for a new event, or the number of the
-		        // selected row's file when editing. For example, with 3 rows and none selected, an
-		        // item export is written to ItemExport3.xml. Editing the row of ItemExport1.xml
-		        // with Customers checked writes CustomerExport1.xml.
+		        // The file number is the lowest number no event file holds for a new event, or the
+		        // number of the selected row's file when editing. For example, with ItemExport0.xml
+		        // and ItemExport2.xml on disk and no row selected, an item export is written to
+		        // ItemExport1.xml. Editing the row of ItemExport1.xml with Customers checked writes
+		        // CustomerExport1.xml and deletes ItemExport1.xml.
 		        string num = "0";
+		        string edited = null;
 		        if (lstEvents.SelectedIndices.Count == 0)
                     {
-                    num = lstEvents.Items.Count.ToString();
+                    int free = 0;
+                    while (tools.loadEvents().Cast<string>().Any(f => new string(Path.GetFileNameWithoutExtension(f).Where(char.IsDigit).ToArray()) == free.ToString())) free++;
+                    num = free.ToString();
                     }
 		        else
                     {
-                    num = new string(Path.GetFileNameWithoutExtension(eventFiles[lstEvents.SelectedIndices[0]].ToString()).Where(char.IsDigit).ToArray());
+                    edited = eventFiles[lstEvents.SelectedIndices[0]].ToString();
+                    num = new string(Path.GetFileNameWithoutExtension(edited).Where(char.IsDigit).ToArray());
                     }
 		        if (radCustomers.Checked)
 		    	    {
@@ -938,6 +942,8 @@ namespace EventScheduler
 
                 CriptedLocal.AppSettings["Filter"] = cmbFilter.Text;
 		        CriptedLocal.AppSettings["Year"] = monthCalendar.SelectionStart.Year.ToString() ;
+		        if (edited != null && Path.GetFileName(edited) != Path.GetFileName(CriptedLocal.file))
+			        File.Delete(edited);
 		        if (lstEvents.SelectedIndices.Count == 0)
 			        {
 			        string[] vals = new string[2];
@@ -973,9 +979,13 @@ namespace EventScheduler
         private void removeEvent()
         {
             // The file is deleted before the row is removed. If the delete throws, the list is
-            // left unchanged.
-            File.Delete(eventFiles[lstEvents.SelectedIndices[0]].ToString());
-            lstEvents.Items.RemoveAt(lstEvents.SelectedIndices[0]);
+            // left unchanged. The rows below move up one, and their keys with them.
+            int row = lstEvents.SelectedIndices[0];
+            File.Delete(eventFiles[row].ToString());
+            lstEvents.Items.RemoveAt(row);
+            for (int i = row; i < lstEvents.Items.Count; i++)
+                eventFiles[i] = eventFiles[i + 1];
+            eventFiles.Remove(lstEvents.Items.Count);
         }
 
         /// <summary>

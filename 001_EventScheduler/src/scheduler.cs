@@ -38,10 +38,12 @@ namespace EventScheduler
         }
 
         /// <summary>
-        /// At midnight the timers are rebuilt so day matching uses the new date.
+        /// At midnight the timers are rebuilt so day matching uses the new date; the next tick is a
+        /// day later.
         /// </summary>
         void dayTimer_Tick(object sender, EventArgs e)
         {
+            dayTimer.Interval = 1440 * 60000;
             StopCycle();
             StartCycle();
         }
@@ -81,7 +83,7 @@ namespace EventScheduler
 
         /// <summary>
         /// Intervals are in minutes. "every 2 hours" gives 120. A specific time gives minutes from
-        /// now: 3:15 PM at 14:00 is (15+12)*60+15-840 = 795.
+        /// now: 3:15 PM at 14:00 is (3+12)*60+15-840 = 75.
         /// </summary>
         private void startTimer(int eventIndex)
         {
@@ -112,14 +114,15 @@ namespace EventScheduler
                     //The desired time is set in the event file.
                     if (CriptedLocal.AppSettings["Hour"] != "" && CriptedLocal.AppSettings["Minutes"] != "")
                     {
-                        //Because we're using AM/PM we have to account for those.
+                        //Because we're using AM/PM we have to account for those. 12 AM is midnight
+                        //and 12 PM is noon, so hour 12 counts as 0.
                         if (CriptedLocal.AppSettings["TimeofDay"] == "AM")
                         {
-                            interval = (int.Parse(CriptedLocal.AppSettings["Hour"]) * 60) + int.Parse(CriptedLocal.AppSettings["Minutes"]) - currentMinute;
+                            interval = ((int.Parse(CriptedLocal.AppSettings["Hour"]) % 12) * 60) + int.Parse(CriptedLocal.AppSettings["Minutes"]) - currentMinute;
                         }
                         else//PM. Add 12 hours.
                         {
-                            interval = ((int.Parse(CriptedLocal.AppSettings["Hour"]) + 12) * 60) + int.Parse(CriptedLocal.AppSettings["Minutes"]) - currentMinute;
+                            interval = ((int.Parse(CriptedLocal.AppSettings["Hour"]) % 12 + 12) * 60) + int.Parse(CriptedLocal.AppSettings["Minutes"]) - currentMinute;
                         }
                     }
                 }
