@@ -24,7 +24,7 @@ namespace Tests
 
         private static readonly string FourItems =
             Item("I1", "Hammer", "12.50", "Tools", "ThumbnailURL", "http://shop/h.jpg") +
-            Item("I2", "Saw", "20.00", "Tools", "ThumbnailURL", "http://shop/s.jpg") +
+            Item("I2", "Saw", "1.99", "Tools", "ThumbnailURL", "http://shop/s.jpg") +
             Item("I3", "Drill", "45.00", "Tools") +
             Item("I4", "Rake", "0.90", "Garden", "ThumbnailURL", "http://shop/r.jpg");
 
@@ -37,11 +37,12 @@ namespace Tests
             return company;
         }
 
-        private static publishPage Open(string itemsPerPage = "8")
+        private static publishPage Open(string itemsPerPage = "8", string parameters = "")
         {
             CriptedLocal.file = "settings.xml";
             publishPage window = new publishPage();
             Field<TextBox>(window, "txtLimit").Text = itemsPerPage;
+            Field<TextBoxBase>(window, "textBox1").Text += parameters;
             window.Show();
             Assert.True(WaitFor(() => Field<ToolStripDropDownButton>(window, "btnIwantto").Enabled));
             return window;
@@ -92,11 +93,12 @@ namespace Tests
         public void GenerateAllPagesWritesAndRecordsEveryPage()
         {
             Company company = Exported(FourItems);
-            publishPage window = Open("2");
+            publishPage window = Open("2", Environment.NewLine + "ABOUTINFO=\"Family run\"");
+            Field<TextBoxBase>(window, "txtTemplate").Text += "[[ABOUTINFO]]";
             GenerateAll(window);
             Assert.Equal(new[] { "Garden-1.html", "I1-Hammer.html", "I2-Saw.html", "I3-Drill.html", "I4-Rake.html", "Tools-1.html", "Tools-2.html", "index.html" }, Generated());
             string tools1 = File.ReadAllText(Path.Combine(TempWeb, "Tools-1.html"));
-            foreach (string part in new[] { "Hammer $12.50", "Saw $20.00", "http://shop/h.jpg", "http://shop/s.jpg", "href=\"I1-Hammer.html\"",
+            foreach (string part in new[] { "Hammer $12.50", "Saw $1.99", "http://shop/h.jpg", "http://shop/s.jpg", "href=\"I1-Hammer.html\"",
                 "<a href=\"Tools-1.html\">Tools</a>", "<a href=\"Garden-1.html\">Garden</a>", "<title>Tools - Acme</title>", "Quality goods, shipped fast" })
                 Assert.Contains(part, tools1);
             Assert.DoesNotContain("Drill", tools1);
@@ -104,6 +106,7 @@ namespace Tests
             Assert.Contains("Drill $45.00", tools2);
             Assert.Contains("http://www.shop.example/images/tile.jpg", tools2);
             Assert.Contains("<h2>Rake</h2>", File.ReadAllText(Path.Combine(TempWeb, "I4-Rake.html")));
+            Assert.Contains("Family run", File.ReadAllText(Path.Combine(TempWeb, "I4-Rake.html")));
             string[] drill = company.Plugin.getItemList().Cast<string[]>().Single(i => i[1] == "Drill");
             Assert.Equal("I3-Drill.html", drill[37]);
             Assert.StartsWith(DateTime.Now.Month + "/" + DateTime.Now.Day + "/" + DateTime.Now.Year + "/", drill[38]);
@@ -140,6 +143,13 @@ namespace Tests
             string preview = File.ReadAllText(Path.Combine(Application.StartupPath, "TempPage.html"));
             Assert.Contains("<h2>Rake</h2>", preview);
             Assert.Contains("$0.90", preview);
+            // Publishing the selected department page uses the department template.
+            tree.SelectedNode = tree.Nodes[0].Nodes["Garden"].Nodes["Garden-1"];
+            typeof(publishPage).GetMethod("btnPublishSelected_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(window, new object[] { null, EventArgs.Empty });
+            Assert.Contains("<title>Garden - Acme</title>", File.ReadAllText(Path.Combine(TempWeb, "Garden-1.html")));
+            // Nothing covers the page generation options.
+            GroupBox options = Field<GroupBox>(window, "groupBox1");
+            Assert.DoesNotContain(window.Controls.Cast<Control>(), c => c != options && c.Visible && c.Bounds.IntersectsWith(options.Bounds));
 
             foreach (string[] box in new[] { new[] { "chkAbout", "about", "About_Acme.html" }, new[] { "chkPrivacy", "privacy", "privacy_policy_Acme.html" }, new[] { "chkSitemap", "sitemap", "sitemap_Acme.html" } })
             {
@@ -162,15 +172,20 @@ namespace Tests
             try
             {
                 Exported(Item("I4", "Rake", "9.00", "Garden"));
-                CriptedLocal.AppSettings["FTPURL"] = "";
+                CriptedLocal.AppSettings["FTPURL"] = "ftp://127.0.0.1:" + port + "/";
                 CriptedLocal.AppSettings["FTPUSER"] = "web";
                 CriptedLocal.AppSettings["FTPpassword"] = "upload";
                 publishPage window = Open();
-                GenerateAll(window);
                 using (Dialogs boxes = Dialogs.CloseMessageBoxes())
                 {
                     Field<ToolStripButton>(window, "btnUploadPagesToWeb").PerformClick();
-                    Assert.Contains("FTP settings missing FTP URL", Assert.Single(boxes.Seen));
+                    GenerateAll(window);
+                    CriptedLocal.file = "settings.xml";
+                    CriptedLocal.AppSettings["FTPURL"] = "";
+                    Field<ToolStripButton>(window, "btnUploadPagesToWeb").PerformClick();
+                    Assert.Equal(2, boxes.Seen.Count);
+                    Assert.Contains("Error No Pages Found for upload", boxes.Seen[0]);
+                    Assert.Contains("FTP settings missing FTP URL", boxes.Seen[1]);
                 }
                 window.Close();
                 Assert.Empty(Directory.GetFiles(served));

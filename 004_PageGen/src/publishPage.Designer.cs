@@ -397,6 +397,7 @@ namespace PageGen
             this.richTextBox1.Size = new System.Drawing.Size(100, 96);
             this.richTextBox1.TabIndex = 22;
             this.richTextBox1.Text = "";
+            this.richTextBox1.Visible = false;
             // 
             // txtCatalogT
             // 

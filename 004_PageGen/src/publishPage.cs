@@ -684,8 +684,8 @@ namespace PageGen
                     default:
                         break;
                 }
-                // Throws when param is not a key of paramTable. markUpPage catches this.
-                return paramTable[param].ToString();
+                // A name that is not a key of paramTable gives an empty string.
+                return Convert.ToString(paramTable[param]);
             }
             else return string.Empty;
         }
@@ -699,7 +699,7 @@ namespace PageGen
             // line.
             template = System.Text.RegularExpressions.Regex.Replace(template, @"<\!--DYNAMIC-->(.*?)<\!--\/DYNAMIC-->", "");
             template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[CONTACTINFO\]\]", getContactInfo());
-            template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[ABOUTINFO\]\]", @"\[\[PARAM:ABOUTINFO\]\]");
+            template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[ABOUTINFO\]\]", "[[PARAM:ABOUTINFO]]");
             template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[PRIVACYPOLICY\]\]", getPrivacyPolicy());
             template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[SITEMAP]]", getSiteMap());
             template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[PARAM:BBGD\]\]", "");
@@ -716,8 +716,7 @@ namespace PageGen
             template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[COMPANYNAME\]\]", CriptedLocal.AppSettings["companyName"]);
             template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[YEAR\]\]", DateTime.Now.Year.ToString());
                  // Each [[PARAM:name]] is replaced from paramTable, except NCCUST, which is fixed.
-                 // A name missing from textBox1 throws inside getParam. The empty catch then ends
-                 // the loop, so that placeholder and any later ones stay in the page.
+                 // A name missing from textBox1 is replaced with nothing.
                  try
                     {
                         MatchCollection pl = Regex.Matches(template, @"\[\[PARAM:(.*?)\]\]");
@@ -734,7 +733,9 @@ namespace PageGen
                     template = System.Text.RegularExpressions.Regex.Replace(template, @"\[\[SERVER_NAME\]\]", "www.shop.example");
 
                     //replace items
-                    template = System.Text.RegularExpressions.Regex.Replace(template, @"(?s)\[\[ITEMS\]\](.*?)\[\[/ITEMS\]\]", buildItemTable(System.Text.RegularExpressions.Regex.Match(template, @"(?s)\[\[ITEMS\]\](.*?)\[\[/ITEMS\]\]").Groups[1].Value, itemCodes));
+                    // The item HTML holds prices such as "$1.99", so its "$" is escaped as "$$"
+                    // for the replacement.
+                    template = System.Text.RegularExpressions.Regex.Replace(template, @"(?s)\[\[ITEMS\]\](.*?)\[\[/ITEMS\]\]", buildItemTable(System.Text.RegularExpressions.Regex.Match(template, @"(?s)\[\[ITEMS\]\](.*?)\[\[/ITEMS\]\]").Groups[1].Value, itemCodes).Replace("$", "$$"));
                     //product pages only
                     if (itemCodes.Count == 1)
                     {
@@ -812,7 +813,7 @@ namespace PageGen
                         }
                         replace = replace + repTest;
                     }
-                    tmp = System.Text.RegularExpressions.Regex.Replace(tmp, @"(?s)\[\[EACHOPTION\]\](.*?)\[\[/EACHOPTION\]\]", replace);
+                    tmp = System.Text.RegularExpressions.Regex.Replace(tmp, @"(?s)\[\[EACHOPTION\]\](.*?)\[\[/EACHOPTION\]\]", replace.Replace("$", "$$"));
                     tmp = System.Text.RegularExpressions.Regex.Replace(tmp, @"(?s)\[\[NOOPTIONS\]\](.*?)\[\[/NOOPTIONS\]\]", "");
                 }
                 else
@@ -849,7 +850,7 @@ namespace PageGen
         private void btnPublishSelected_Click(object sender, EventArgs e)
         {
             checkDirectory();
-            writeFile(Application.StartupPath + "\\TempWeb\\" + trvPageTree.SelectedNode.Text, markUpPage(txtTemplate.Text, getItemCodes(trvPageTree.SelectedNode)));
+            writeFile(Application.StartupPath + "\\TempWeb\\" + trvPageTree.SelectedNode.Text, markUpPage(getTemplate(trvPageTree.SelectedNode), getItemCodes(trvPageTree.SelectedNode)));
         }
 
         private void trvPageTree_MouseClick(object sender, MouseEventArgs e)
@@ -1159,12 +1160,12 @@ namespace PageGen
         /// <summary>
         /// Uploads every .html file in TempWeb. Only the first file is started here; each FTP
         /// completion starts the next, so files go one at a time. fileUploadIndex always names the
-        /// next file to send. Directory.GetFiles throws if TempWeb has never been created.
+        /// next file to send. A TempWeb that was never created holds no pages.
         /// </summary>
         private void uploadPages()
          {
             
-             string[] pages = Directory.GetFiles(Application.StartupPath + "\\TempWeb", "*.html");
+             string[] pages = Directory.Exists(Application.StartupPath + "\\TempWeb") ? Directory.GetFiles(Application.StartupPath + "\\TempWeb", "*.html") : new string[0];
              if (pages.Length > 0)
              {
                  this.fileUploadList.Clear();
