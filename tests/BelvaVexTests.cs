@@ -47,10 +47,11 @@ namespace Tests
         {
             using (WebService service = new WebService())
             {
-                File.WriteAllText(service.OrdersFile, "<data><InvoiceData InvoiceID=\"7\"/></data>");
+                File.WriteAllText(service.OrdersFile, "<data><InvoiceData InvoiceID=\"7\" Name=\"Zoë Müller\"/></data>");
                 XmlDocument orders;
                 Assert.True(new BelvaVex.BelvaVex(status).runCommand("importInvoices", out orders, "0"));
                 Assert.Equal("7", orders.SelectSingleNode("/data/InvoiceData/@InvoiceID").Value);
+                Assert.Equal("Zoë Müller", orders.SelectSingleNode("/data/InvoiceData/@Name").Value);
                 Assert.Equal(new[] { "GetOrders: 0" }, service.Received());
             }
         }

@@ -212,9 +212,9 @@ namespace BelvaVex{
 						if (command == "importInvoices"){
 							this.ShowProgress("Retrieving sales receipts list from POS2Net web service...");
 							Application.DoEvents();
-							// The reply bytes are decoded as ASCII before parsing.
+							// The reply bytes are decoded as UTF-8 before parsing.
 							doc.LoadXml(
-								System.Text.Encoding.ASCII.GetString(
+								System.Text.Encoding.UTF8.GetString(
 								_service.GetOrders(
 								System.Configuration.settingsHandler.getSetting("userName").Trim(),
 								_password,
