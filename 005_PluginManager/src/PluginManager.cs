@@ -42,7 +42,7 @@ namespace PluginManager
 						if (type != null && type.IsPublic)
 						{
                             //Make sure its not an abstract class
-							if (type.Attributes != TypeAttributes.Abstract)
+							if (!type.IsAbstract)
 							{
 								//Make sure that the type is a IPlugin
 								pluginType = type.GetInterface("IPlugin", true);
