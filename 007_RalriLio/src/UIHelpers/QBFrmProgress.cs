@@ -62,14 +62,28 @@ namespace UIHelpers
 
         public void ShowProgress(string text)
         {
-            // Setting the colour and appending are two separate marshalled calls, so calls from
-            // several threads can interleave and colour each other's text.
+            if (rtfMessages.InvokeRequired)
+            {
+                ShowProgress(text, Color.Black);
+                return;
+            }
             setTextColor(Color.Black);
             appendText(text);
         }
 
+        /// <summary>
+        /// The colour and the text are set in one marshalled call, so calls from several threads
+        /// cannot colour each other's text.
+        /// </summary>
+        delegate void showProgressCallBack(string text, Color textColor);
         public void ShowProgress(string text, Color textColor)
         {
+            if (rtfMessages.InvokeRequired)
+            {
+                showProgressCallBack d = new showProgressCallBack(ShowProgress);
+                rtfMessages.Invoke(d, new object[] { text, textColor });
+                return;
+            }
             setTextColor(textColor);
             appendText(text);
         }
