@@ -46,7 +46,7 @@ namespace Tests
                 Assert.Equal("Doe, Jane - WEB", receipt.SelectSingleNode("CustomerRef/FullName").InnerText);
             }
             XmlNode first = receipts[0];
-            Assert.Equal("10.00", first.SelectSingleNode("SalesReceiptLineRet[ItemRef/ListID='I1']/Amount").InnerText);
+            Assert.Equal("20.00", first.SelectSingleNode("SalesReceiptLineRet[ItemRef/ListID='I1']/Amount").InnerText);
             Assert.Equal("2.00", first.SelectSingleNode("SalesReceiptLineRet[ItemRef/ListID='I1']/Quantity").InnerText);
             Assert.Equal("5.00", first.SelectSingleNode("SalesReceiptLineRet[ItemRef/FullName='UPS']/Amount").InnerText);
             Assert.Equal(settingsHandler.getSetting("hnItemLID"), first.SelectSingleNode("SalesReceiptLineRet[Desc='Handling Charge']/ItemRef/ListID").InnerText);
@@ -61,6 +61,11 @@ namespace Tests
             Assert.Contains("[Warning] Computed tax for Sales Receipt #1 is different", company.Status.Text);
             Assert.EndsWith("Import finished with warnings.\n", company.Status.Text);
             Assert.Equal("1", CriptedLocal.AppSettings["invoiceLastID"]);
+
+            // Tax follows the ship-to state: shipped out of state, no tax is due.
+            company = Import(Records, Order("2", "0").Replace("<ShipAddress Addr1=\"1 Main\" City=\"Austin\" State=\"TX\"", "<ShipAddress Addr1=\"1 Main\" City=\"Tulsa\" State=\"OK\""));
+            Assert.EndsWith("Import finished successfully.\n", company.Status.Text);
+            Assert.Equal("out of state", company.Load().SelectSingleNode("//SalesReceiptLineRet[ItemRef/ListID='I1']/SalesTaxCodeRef/FullName").InnerText);
 
             company = Import(Records, Order("1", "4", lines: "<InvoiceLine ListID=\"NOPE\" Quantity=\"1\" Amount=\"40\" TaxField=\"1\"/>"));
             Assert.Contains("[Error] ", company.Status.Text);

@@ -77,7 +77,7 @@ namespace Tests
             Company company = new Company(
                 Company.Item("I1", "Hammer", "12.50", "ThumbnailURL", "http://shop/h.jpg", "ExportToWebsite", "Yes") +
                 Company.Item("I2", "Saw", "20.00", "ThumbnailURL", "http://shop/s.jpg", "ExportToWebsite", "No") +
-                Company.Item("I3", "Nail", "0.10"));
+                Company.Item("I3", "Nail &amp; \"Tack\"", "0.10"));
             ArrayList lists = company.Plugin.exportItems("All Items", new ArrayList());
             XmlDocument doc = new XmlDocument();
             doc.LoadXml((string)Assert.Single(lists));
@@ -86,6 +86,7 @@ namespace Tests
             Assert.Equal("http://shop/h.jpg", hammer["ThumbnailURL"].InnerText);
             Assert.Equal("Yes", hammer["ExportToWebsite"].InnerText);
             Assert.Equal("12.50", hammer["SalesPrice"].InnerText);
+            Assert.Equal("Nail &amp; &quot;Tack&quot;", doc.SelectSingleNode("/data/Item[ListID='I3']/Name").InnerText);
 
             // Each item got a ProductDetails row, and a second export reads the same values through it.
             doc.LoadXml((string)Assert.Single(company.Plugin.exportItems("All Items", new ArrayList())));

@@ -124,6 +124,7 @@ namespace QBFC5Lib
         public IItemInventoryQuery AppendItemInventoryQueryRq() { return new IItemInventoryQuery(Append("ItemInventoryQuery", null)); }
         public IItemServiceQuery AppendItemServiceQueryRq() { return new IItemServiceQuery(Append("ItemServiceQuery", null)); }
         public IItemSalesTaxQuery AppendItemSalesTaxQueryRq() { return new IItemSalesTaxQuery(Append("ItemSalesTaxQuery", null)); }
+        public ISalesTaxCodeQuery AppendSalesTaxCodeQueryRq() { return new ISalesTaxCodeQuery(Append("SalesTaxCodeQuery", null)); }
         public ICustomerAdd AppendCustomerAddRq() { return new ICustomerAdd(Append("CustomerAdd", "CustomerAdd")); }
         public IItemServiceAdd AppendItemServiceAddRq() { return new IItemServiceAdd(Append("ItemServiceAdd", "ItemServiceAdd")); }
         public IItemInventoryAdd AppendItemInventoryAddRq() { return new IItemInventoryAdd(Append("ItemInventoryAdd", "ItemInventoryAdd")); }
@@ -164,6 +165,7 @@ namespace QBFC5Lib
     public class IItemInventoryQuery : IListQuery { internal IItemInventoryQuery(XmlElement e) : base(e) { } }
     public class IItemServiceQuery : IListQuery { internal IItemServiceQuery(XmlElement e) : base(e) { } }
     public class IItemSalesTaxQuery : IListQuery { internal IItemSalesTaxQuery(XmlElement e) : base(e) { } }
+    public class ISalesTaxCodeQuery : IListQuery { internal ISalesTaxCodeQuery(XmlElement e) : base(e) { } }
 
     public class Ref : QBElement
     {

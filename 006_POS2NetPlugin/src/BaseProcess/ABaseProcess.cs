@@ -159,12 +159,12 @@ namespace BaseProcess
 		}
 
 		/// <summary>
-		/// Errors from both steps are swallowed, and ClearMemory runs even when ProcessRequests
-		/// throws.
+		/// A request batch that throws aborts the run; ClearMemory runs all the same, and its
+		/// errors are swallowed.
 		/// </summary>
 		private void ProcessAndClear()
 		{
-			try{ProcessRequests();}catch(Exception){}
+			try{ProcessRequests();}catch(Exception){this.errCode = 3;}
 			try{ClearMemory();}catch(Exception){}
 		}
 

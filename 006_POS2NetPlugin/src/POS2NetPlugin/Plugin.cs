@@ -210,11 +210,11 @@ namespace POS2NetPlugin
         }
 
         /// <summary>
-        /// When the connection fails the worker leaves toBeExported unchanged, so the previous
-        /// run's XML is returned.
+        /// When the connection fails the worker leaves toBeExported empty, so nothing is exported.
         /// </summary>
         public string exportCustomers()
         {
+            toBeExported = string.Empty;
             worker = new Thread(startCustomerExport);
             worker.Start();
             do
@@ -254,6 +254,7 @@ namespace POS2NetPlugin
                     t.ShowProgress("\nProcessing QuickBooks customer list...");
 
                     t.ShowProgress("completed.");
+                    POSHelpers.POSCommunication.CloseAllConnections();
                 }
 
             }
@@ -303,6 +304,7 @@ namespace POS2NetPlugin
                     itemLists = retrival.retrieveItems(t, new ArrayList(), 0, 0);
 
                     t.ShowProgress("completed.");
+                    POSHelpers.POSCommunication.CloseAllConnections();
                 }
             }
         }
@@ -472,6 +474,7 @@ namespace POS2NetPlugin
             }
             else
             {
+                POSHelpers.POSCommunication.CloseAllConnections();
                 MessageBox.Show("Connection Tested Successful!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return true;
             }
@@ -526,6 +529,7 @@ namespace POS2NetPlugin
 
             if (filters == null)
             {
+                POSHelpers.POSCommunication.CloseAllConnections();
                 CriptedLocal.proccessing = false;
                 MessageBox.Show("Error Loading edit product details. Missing edit Filters.", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;

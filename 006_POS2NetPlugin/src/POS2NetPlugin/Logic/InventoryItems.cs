@@ -229,7 +229,7 @@ namespace POS2NetPlugin.Logic
                     {
                         IMsgSetRequest msgSetRequest = POSCommunication.CommManager.CreateMsgSetRequest("US", 5, 0);
                         msgSetRequest.Attributes.OnError = ENRqOnError.roeContinue;
-                        IDataExtAdd DataExtAdd = msgSetRequest.AppendDataExtAddRq();
+                        IDataExtAdd DataExtAdd;
 
                         // This order must match fieldExists and the private field numbers 1 to 8
                         // used in Save.
@@ -241,8 +241,10 @@ namespace POS2NetPlugin.Logic
                         {
                             if (!fieldExists[i])
                             {
-                                // create new data extension definition field fieldsToAdd[i]
+                                // create new data extension definition field fieldsToAdd[i],
+                                // each value in its own add request
                                 InitialSettings.RegisterField(fieldsToAdd[i], ENAssignToObject.atoItem);
+                                DataExtAdd = msgSetRequest.AppendDataExtAddRq();
                                 InsertField(ref DataExtAdd, AppID, fieldsToAdd[i], CriptedLocal.AppSettings["hnItemLID"], "No");
                             }
                         }

@@ -200,6 +200,9 @@ namespace POS2NetPlugin.Processors
                 errCode = 3;
             }
 
+            // The tax code names come from their own query.
+            requestSet.ClearRequests();
+            requestSet.AppendSalesTaxCodeQueryRq();
             try
             {
                 responseXmlDoc.LoadXml(POSHelpers.POSCommunication.RequestProcessor.ProcessRequest(POSHelpers.POSCommunication.Ticket, requestSet.ToXMLString()));
@@ -210,9 +213,9 @@ namespace POS2NetPlugin.Processors
                     if (responseRoot.SelectSingleNode("Name") != null && responseRoot.SelectSingleNode("IsTaxable") != null)
                     {
                         if (responseRoot.SelectSingleNode("IsTaxable").InnerText.ToLower().Equals("false"))
-                            no_tax = responseRoot.SelectSingleNode("IsTaxable").InnerText;
+                            no_tax = responseRoot.SelectSingleNode("Name").InnerText;
                         else
-                            default_tax = responseRoot.SelectSingleNode("IsTaxable").InnerText;
+                            default_tax = responseRoot.SelectSingleNode("Name").InnerText;
                     }
                 }
             }
@@ -277,7 +280,7 @@ namespace POS2NetPlugin.Processors
             double shippingTax;
             if (invoice.ShipAddress != null)
             {
-                taxCode = invoice.BillAddress.State;
+                taxCode = invoice.ShipAddress.State;
                 // The state rate replaces the default rate. From here on, taxCode holds either
                 // that state name or the fallback location.
                 shippingTax = GetTaxValue(ref taxCode);
@@ -336,9 +339,9 @@ namespace POS2NetPlugin.Processors
                 lineToAdd = add.ORSalesReceiptLineAddList.Append();
                 lineToAdd.SalesReceiptLineAdd.ItemRef.ListID.SetValue(item.QBID.ToString());
                 lineToAdd.SalesReceiptLineAdd.Quantity.SetValue(BusinessUtils.ParseToMaxNDigits(item.Quantity.ToString(), 2));
-                // Price is the line total, so the amount sent is the unit price. For example, a
-                // Price of 30 with a Quantity of 3 gives 10.
-                lineToAdd.SalesReceiptLineAdd.Amount.SetValue(BusinessUtils.ParseToMaxNDigits((item.Price / item.Quantity).ToString(), 2));
+                // Price is the line total, and so is the line's Amount. For example, a Price of
+                // 30 with a Quantity of 3 sends 30.
+                lineToAdd.SalesReceiptLineAdd.Amount.SetValue(BusinessUtils.ParseToMaxNDigits(item.Price.ToString(), 2));
 
                 realPrice += item.Price;
                 diff = realPrice - invoice.SubTotal;
@@ -356,7 +359,7 @@ namespace POS2NetPlugin.Processors
                     lineToAdd.SalesReceiptLineAdd.Desc.SetValue(item.Description);
 
                 lineToAdd.SalesReceiptLineAdd.Quantity.SetValue(BusinessUtils.ParseToMaxNDigits(item.Quantity.ToString(), 2));
-                lineToAdd.SalesReceiptLineAdd.Amount.SetValue(BusinessUtils.ParseToMaxNDigits((item.Price / item.Quantity).ToString(), 2));
+                lineToAdd.SalesReceiptLineAdd.Amount.SetValue(BusinessUtils.ParseToMaxNDigits(item.Price.ToString(), 2));
 
                 realPrice += item.Price;
                 diff = realPrice - invoice.SubTotal;
@@ -679,7 +682,10 @@ namespace POS2NetPlugin.Processors
                 QBFC5Lib.IMsgSetResponse responseMsgSet = POSHelpers.POSCommunication.CommManager.DoRequests(request);
                 string errorCode = responseMsgSet.ResponseList.GetAt(0).StatusCode.ToString();
                 string errorMessage = responseMsgSet.ResponseList.GetAt(0).StatusMessage;
-                shItemLID = ((QBFC5Lib.IItemServiceRetList)responseMsgSet.ResponseList.GetAt(0).Detail).GetAt(0).ListID.GetValue();
+                // Nothing found, as for an empty carrier name, leaves "-1".
+                QBFC5Lib.IItemServiceRetList found = (QBFC5Lib.IItemServiceRetList)responseMsgSet.ResponseList.GetAt(0).Detail;
+                if (found != null && found.Count > 0)
+                    shItemLID = found.GetAt(0).ListID.GetValue();
             }
             return shItemLID;
         }
@@ -756,8 +762,8 @@ namespace POS2NetPlugin.Processors
         #endregion
 
         /// <summary>
-        /// Returns the ListID of the first inventory item whose name contains "Handling Charge". It
-        /// returns "" when there is none or on any error.
+        /// Returns the ListID of the first service item, the kind CreateHandlingItem makes, whose
+        /// name contains "Handling Charge". It returns "" when there is none or on any error.
         /// </summary>
         public static string GetExistedHandlingItemName(string name)
         {
@@ -765,11 +771,11 @@ namespace POS2NetPlugin.Processors
             {
                 QBFC5Lib.IMsgSetRequest request = POSHelpers.POSCommunication.CommManager.CreateMsgSetRequest("US", 5, 0);
                 request.Attributes.OnError = QBFC5Lib.ENRqOnError.roeContinue;
-                QBFC5Lib.IItemInventoryQuery itemInventoryQuery = request.AppendItemInventoryQueryRq();
+                QBFC5Lib.IItemServiceQuery itemInventoryQuery = request.AppendItemServiceQueryRq();
                 itemInventoryQuery.ORListQuery.ListFilter.ORNameFilter.NameFilter.Name.SetValue("Handling Charge");
                 itemInventoryQuery.ORListQuery.ListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(QBFC5Lib.ENMatchCriterion.mcContains);
                 QBFC5Lib.IMsgSetResponse responseMsgSet1 = POSHelpers.POSCommunication.CommManager.DoRequests(request);
-                QBFC5Lib.IItemInventoryRetList respDetail1 = ((QBFC5Lib.IItemInventoryRetList)responseMsgSet1.ResponseList.GetAt(0).Detail);
+                QBFC5Lib.IItemServiceRetList respDetail1 = ((QBFC5Lib.IItemServiceRetList)responseMsgSet1.ResponseList.GetAt(0).Detail);
                 if (respDetail1 == null || respDetail1.Count == 0)
                 {
                     return "";

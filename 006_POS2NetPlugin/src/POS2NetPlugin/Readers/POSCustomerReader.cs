@@ -89,6 +89,7 @@ namespace POS2NetPlugin.Readers
                     CriptedLocal.proccessing = false;
                 }
 
+                qb.disconnect();
                 // Runs on success and on request failure alike.
                 custsXml = readDatabase();
             }
@@ -129,7 +130,8 @@ namespace POS2NetPlugin.Readers
             // being Notes at 41.
             string[] fields = new string[42];
             qb.query("SELECT * FROM CustomerData", out CustomerData, fields.Length);
-            if (CustomerData != null) t.SetProgressLimit(CustomerData.Count);
+            // Each row moves the progress twice.
+            if (CustomerData != null) t.SetProgressLimit(CustomerData.Count * 2);
 
             try
             {

@@ -33,10 +33,11 @@ namespace POS2NetPlugin.Readers
         }
         private string stripEscapes(string value)
         {
+            // "&" goes first, so the entities made below are not escaped again.
+            value = Regex.Replace(value, "&", "&amp;");
             value = Regex.Replace(value, "\"", "&quot;");
             value = Regex.Replace(value, "<", "&lt;");
             value = Regex.Replace(value, ">", "&gt;");
-            value = Regex.Replace(value, "&", "&amp;");
             value = Regex.Replace(value, "'", "&apos;");
             value = Regex.Replace(value, "''", "&apos;");
             return value;
@@ -81,6 +82,7 @@ namespace POS2NetPlugin.Readers
             {
                 where = "";
             }
+            if (where != "") query += " WHERE " + where;
             ArrayList res = null;
             // The merge below writes slots 22 to 31 from ProductDetails, so this column count must
             // stay at 32 or more.
@@ -110,7 +112,7 @@ namespace POS2NetPlugin.Readers
                 Log.Add("Error Running Item Select Query " + e.Message);
                 CriptedLocal.proccessing = false;
             }
-            if (res == null || res.Count == 0)
+            if (res == null || res.Count == 0 || res1 == null)
             {
                 Log.Add("Error item read Result was empty or null.");
             }
@@ -236,7 +238,7 @@ namespace POS2NetPlugin.Readers
                         if (retType == 1)
                         {
                             curItem.ID = colres[0];
-                            curItem.QBID = colres[8].ToString();
+                            curItem.QBID = colres[0].ToString();
                             retList.Add(curItem);
                         }
                         if (retType == 0)
@@ -417,6 +419,7 @@ namespace POS2NetPlugin.Readers
                     }
                 }
 
+                Connector.disconnect();
                 CriptedLocal.file = "settings.xml";
                 // Example: the 7th at 14:05 is saved as "7-14:5". The month is not kept and the
                 // minutes are not padded.

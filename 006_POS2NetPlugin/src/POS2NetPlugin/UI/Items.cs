@@ -91,6 +91,7 @@ namespace POS2NetPlugin.UI
                 {
                     components.Dispose();
                 }
+                pw.Dispose();
             }
             base.Dispose(disposing);
             GC.SuppressFinalize(this);
@@ -903,10 +904,8 @@ namespace POS2NetPlugin.UI
         {
             try
             {
-                // A cell that is empty or lacks "http" counts as broken without any request. A
-                // null cell value throws past the WebException handler, and the caller's catch
-                // then ends all remaining tests.
-                if (dataGridView1.Rows[current].Cells[test].Value.ToString() != "" && dataGridView1.Rows[current].Cells[test].Value.ToString().Contains("http"))
+                // A cell that is empty or lacks "http" counts as broken without any request.
+                if (Convert.ToString(dataGridView1.Rows[current].Cells[test].Value) != "" && Convert.ToString(dataGridView1.Rows[current].Cells[test].Value).Contains("http"))
                 {
                     System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(dataGridView1.Rows[current].Cells[test].Value.ToString());
                     System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
@@ -919,6 +918,8 @@ namespace POS2NetPlugin.UI
             }
             catch (System.Net.WebException ex)
             {
+                // The error response holds a pooled connection until it is closed.
+                if (ex.Response != null) ex.Response.Close();
                 try
                 {
                     // Only failures whose message mentions 404 or an unresolved name mark the link
@@ -944,8 +945,8 @@ namespace POS2NetPlugin.UI
             // Reports the item number (column 3), the URL and its kind. The cell is then blanked,
             // so a later run reports it as broken again because it no longer contains "http".
             rpt.addBrokenLink(
-                        dataGridView1.Rows[index].Cells[3].Value.ToString(),
-                        dataGridView1.Rows[index].Cells[type].Value.ToString(), (type == 7? "Thumb": "Picture"));
+                        Convert.ToString(dataGridView1.Rows[index].Cells[3].Value),
+                        Convert.ToString(dataGridView1.Rows[index].Cells[type].Value), (type == 7? "Thumb": "Picture"));
             // This raises CellValueChanged, so the row is recorded as edited once loading is
             // false.
             dataGridView1.Rows[index].Cells[type].Value = "";

@@ -72,13 +72,15 @@ namespace POS2NetPlugin.UI
         {
             try
             {
-                if (url.Contains("http"))
+                if (url.StartsWith("http"))
                 {
 
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     System.IO.Stream READER = response.GetResponseStream();
-                    picPreview.Image = System.Drawing.Image.FromStream(READER);
+                    // A copy of the picture outlives the response, which is then closed.
+                    picPreview.Image = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(READER));
+                    response.Close();
                 }
                 else if (url.Contains(":\\"))
                 {
