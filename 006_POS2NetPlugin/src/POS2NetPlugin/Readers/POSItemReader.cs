@@ -44,8 +44,8 @@ namespace POS2NetPlugin.Readers
         }
         /// <summary>
         /// retType 3 returns the merged rows as string arrays, 1 returns Item objects with only ID
-        /// and QBID set, and 0 returns item XML strings. An empty or missing ProductData result
-        /// returns an empty list.
+        /// and QBID set, and 0 returns item XML strings. An empty or missing ProductData result,
+        /// or a ProductDetails query that failed, returns an empty list.
         /// </summary>
         public ArrayList GetPOSInventoryItemsFromDB(int retType)
         {
