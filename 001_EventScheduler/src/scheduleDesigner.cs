@@ -901,8 +901,11 @@ namespace EventScheduler
 		        string edited = null;
 		        if (lstEvents.SelectedIndices.Count == 0)
                     {
+                    ArrayList taken = new ArrayList();
+                    foreach (string f in tools.loadEvents())
+                        taken.Add(new string(Path.GetFileNameWithoutExtension(f).Where(char.IsDigit).ToArray()));
                     int free = 0;
-                    while (tools.loadEvents().Cast<string>().Any(f => new string(Path.GetFileNameWithoutExtension(f).Where(char.IsDigit).ToArray()) == free.ToString())) free++;
+                    while (taken.Contains(free.ToString())) free++;
                     num = free.ToString();
                     }
 		        else
