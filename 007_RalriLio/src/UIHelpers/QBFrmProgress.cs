@@ -62,13 +62,7 @@ namespace UIHelpers
 
         public void ShowProgress(string text)
         {
-            if (rtfMessages.InvokeRequired)
-            {
-                ShowProgress(text, Color.Black);
-                return;
-            }
-            setTextColor(Color.Black);
-            appendText(text);
+            ShowProgress(text, Color.Black);
         }
 
         /// <summary>
