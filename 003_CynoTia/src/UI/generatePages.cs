@@ -196,7 +196,7 @@ namespace CynoTia.UI {
             CriptedLocal.file = "settings.xml";
             string URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=dynamic&page=" + cmbTemplate.Text + "&Code=" + code + "&Category=" + Uri.EscapeDataString(cat) + "" + getParam();
             form.Title = "Generating " + cmbProductName.Text + " Product Page, This may take a while...";
-            form.URL = CriptedLocal.AppSettings["generateURL"] + "?nccust=" + CriptedLocal.AppSettings["userName"] + "&columns=3&limit=9&skip=0&auth=YES&type=dynamic&page=" + cmbTemplate.Text + "&Code=" + code + "&Category=" + Uri.EscapeDataString(cat) + "" + getParam();
+            form.URL = URL;
             form.Show();
         }
 
